@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Inherits all behaviour from ClassBaseButton and adds nothing.
+/// </summary>
+public class ClassButtonReset : ClassBaseButton {
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to EggEpidem.
+/// </summary>
+public class ClassСс : EggEpidem {
+}

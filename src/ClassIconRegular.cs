@@ -1,0 +1,17 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Has no behaviour.
+/// </summary>
+public class ClassIconRegular : MonoBehaviour {
+
+    void Start () {
+		
+	}
+	
+	
+	void Update () {
+		
+	}
+}

@@ -1,0 +1,45 @@
+using UnityEngine;
+using System;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Menu button panel that slides in with ease-out and hides or shows on each video menu button
+/// click.
+/// </summary>
+public class ClassMovePanelButtonMenu : ClassBasePartStory {
+
+    public override void Start () {
+        base.Start();
+        easeType = iTween.EaseType.easeOutExpo;
+
+        NotificationCenter.getI.addCallback(ClassButtonVideoMenu.ButtonVideoMenuClicked, buttonVideoMenuClicked);
+    }
+
+    private void buttonVideoMenuClicked(System.Object e) {
+        gameObject.SetActive(!gameObject.activeSelf);
+    }
+
+
+    /// <summary>
+    /// Places the panel below the screen by twice its own height, converting UI pixels to world
+    /// units at 100 per unit.
+    /// </summary>
+    public override Vector3 getPointOutOfScreen() {
+
+        float heightScreenInMath = this.GetComponent<RectTransform>().rect.size.y / 100f;
+
+        float showYPos = -worldScreenSize.y - heightScreenInMath * 2f;//за слайдером в мат координатах!
+        Vector3 retP = new Vector3(transform.position.x, showYPos, transform.position.z);
+
+        return retP;
+    }
+
+
+
+    void OnDestroy() {
+        NotificationCenter.getI.removeCallback(ClassButtonVideoMenu.ButtonVideoMenuClicked, buttonVideoMenuClicked);
+    }
+
+
+
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+
+public class ClassSliderWardrobe : MonoBehaviour {
+
+	public static ClassSliderWardrobe SliderWardrobe;
+
+
+
+	void Start () {
+		SliderWardrobe = this;
+	}
+
+
+
+
+	public void clickIconWardrobe(ClassIconSliderWardrobe iconConts) {
+		if (ClassShopScroll.IsWasMove == false) {
+			
+		}
+	}
+
+
+
+	void Update() {
+	}
+
+
+
+
+	void OnDestory() {
+		SliderWardrobe = null;
+	}
+
+
+}

@@ -1,0 +1,32 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Stone that receives an impulse away from the blast point when a blow hits it.
+/// </summary>
+public class ClassStoneOnBlow : ClassStone
+{
+	private Vector2 vv;
+
+	public override void onBlow(Vector3 posBlow, float kForce = 1f)
+	{
+		if (isAllowImpFromBlow)
+		{
+			Vector2 vector = base.transform.position;
+			// The force grows with distance from the blast, e.g. mass 2, kForce 1 and koef 1 give
+			// 10 per unit of offset.
+			float num = 5f * body.mass * kForce * koefImpFromBlow;
+			vv = new Vector2((vector.x - posBlow.x) * num, (vector.y - posBlow.y) * num);
+			StartCoroutine(startBlow());
+		}
+	}
+
+	private IEnumerator startBlow()
+	{
+		// The impulse is applied three physics ticks after the blow instead of at once.
+		yield return new WaitForFixedUpdate();
+		yield return new WaitForFixedUpdate();
+		yield return new WaitForFixedUpdate();
+		body.AddForce(vv, ForceMode2D.Impulse);
+	}
+}
