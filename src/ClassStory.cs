@@ -47,7 +47,7 @@ public class ClassStory : MonoBehaviour
 
 	private void waitStart()
 	{
-		ClassMusic.PlayMusic(soundMus, 1f, isLoop: false);
+		ClassMusic.PlayMusic(soundMus, 1f, isLooping: false);
 	}
 
 	private void OnDestroy()
