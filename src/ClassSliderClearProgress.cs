@@ -18,13 +18,13 @@ public class ClassSliderClearProgress : ClassBaseMenuSlider
 		for (int i = 1; i <= ClassFlags.CountLevels; i++) {
 			PlayerPrefs.SetInt (ClassIconLevel.OpenLevel + i, 0);
 			PlayerPrefs.SetInt (ClassIconLevel.PassedLevel + i, 0);
-			PlayerPrefs.SetInt (ClassIconLevel.ScoreLevel + i, 0);
+			PlayerPrefs.SetInt (ClassScores.LEVEL_SCORES + i, 0);
             PlayerPrefs.SetInt(ClassIconLevel.MaxScoreLevel + i, 0);
             PlayerPrefs.SetInt(ClassIconLevel.NoSkipLevel + i, 0);
         }
    
 		PlayerPrefs.SetInt (ClassIconSliderRemoveads.NAME_REMOVEADS + ClassIconSliderRemoveads.IS_BUY, 0);
-		PlayerPrefs.SetInt (ClassCoins.SAVE_COINS, 0);
+		ClassCoins.Instance.setCoins (0);
 
         PlayerPrefs.SetInt(ClassIconSliderWardrobe.KING + ClassIconSliderWardrobe.IS_BUY, 0);
         PlayerPrefs.SetInt(ClassIconSliderWardrobe.PIRATES + ClassIconSliderWardrobe.IS_BUY, 0);
