@@ -92,7 +92,7 @@ public class ClassWaterDisaster : ClassBaseGameObject {
 		}
 	}
 
-	void OnTriggerExis2D(Collider2D other){
+	void OnTriggerExit2D(Collider2D other){
 		ClassBaseGameObject gObj = (ClassBaseGameObject)other.gameObject.GetComponent<ClassBaseGameObject>();
 		if (gObj != null){
 			gObj.inWaterExit();
