@@ -24,7 +24,7 @@ public class ClassSliderClearProgress : ClassBaseMenuSlider
         }
    
 		PlayerPrefs.SetInt (ClassIconSliderRemoveads.NAME_REMOVEADS + ClassIconSliderRemoveads.IS_BUY, 0);
-		ClassCoins.Instance.setCoins (0);
+		PlayerPrefs.SetInt (ClassCoins.SAVE_COINS, 0);
 
         PlayerPrefs.SetInt(ClassIconSliderWardrobe.KING + ClassIconSliderWardrobe.IS_BUY, 0);
         PlayerPrefs.SetInt(ClassIconSliderWardrobe.PIRATES + ClassIconSliderWardrobe.IS_BUY, 0);

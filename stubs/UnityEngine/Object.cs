@@ -18,11 +18,13 @@ namespace UnityEngine
 
 		public static bool operator ==(Object x, Object y)
 		{
-			bool xNull = (object)x == null || x.destroyed, yNull = (object)y == null || y.destroyed;
+			bool xNull = IsNull(x), yNull = IsNull(y);
 			if (xNull || yNull) return xNull && yNull;
 			return ReferenceEquals(x, y);
 		}
 		public static bool operator !=(Object x, Object y) { return !(x == y); }
+		/// <summary>Destroyed, or a component made with new and never attached to a GameObject: null to the scripts, as in Unity.</summary>
+		static bool IsNull(Object o) { return (object)o == null || o.destroyed || (o is Component c && c.go == null); }
 		public static implicit operator bool(Object exists) { return exists != null; }
 		public override bool Equals(object other) { return other is Object o ? this == o : other == null && destroyed; }
 		public override int GetHashCode() { return base.GetHashCode(); }
