@@ -127,9 +127,9 @@ public class ClassLevelMenu : MonoBehaviour {
 
         but.enabled = valueIsShow;
         if (valueIsShow) {
-            but.GetComponent<ClassBaseButton>().startAlphaTo1();
+            but.GetComponent<ClassBaseButton>().startAlphaTo1(false);
         } else {
-            but.GetComponent<ClassBaseButton>().startAlphaTo0();
+            but.GetComponent<ClassBaseButton>().startAlphaTo0(false);
         }
     }
 
