@@ -248,7 +248,7 @@ public class ClassIconSliderWardrobe : ClassIconButSliderShop
 	{
 		print("ClassIconSliderWardrobe closeYesNo");
 
-		NotificationCenter.getI.removeCallback(ClassSliderYesNo.SliderYesNo_CLICK_OK, closeYesNo);
+		NotificationCenter.getI.removeCallback(ClassSliderYesNo.SliderYesNo_CLICK_CLOSE, closeYesNo);
 		NotificationCenter.getI.removeCallback(ClassSliderYesNo.SliderYesNo_CLICK_OK, okYesNo);
 		NotificationCenter.getI.removeCallback(ClassSliderYesNo.SliderYesNo_CLICK_OK, okYesNoNoMoney);
 	}
@@ -297,7 +297,7 @@ public class ClassIconSliderWardrobe : ClassIconButSliderShop
 	
 	void OnDestroy()
 	{
-		NotificationCenter.getI.removeCallback(ClassSliderYesNo.SliderYesNo_CLICK_OK, closeYesNo);
+		NotificationCenter.getI.removeCallback(ClassSliderYesNo.SliderYesNo_CLICK_CLOSE, closeYesNo);
 		NotificationCenter.getI.removeCallback(ClassSliderYesNo.SliderYesNo_CLICK_OK, okYesNo);
 		NotificationCenter.getI.removeCallback(ClassSliderYesNo.SliderYesNo_CLICK_OK, okYesNoNoMoney);
 

@@ -155,7 +155,7 @@ public class ClassSliderCoints : MonoBehaviour,IStoreListener {
 		ClassSound.InitByAudioClipAndPlay(soundPurchFalse, 1, true, false);
 	}
 		
-	void OnDestory() {
+	void OnDestroy() {
 		SliderCoints = null;
 	}
 

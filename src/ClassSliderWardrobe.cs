@@ -29,7 +29,7 @@ public class ClassSliderWardrobe : MonoBehaviour {
 
 
 
-	void OnDestory() {
+	void OnDestroy() {
 		SliderWardrobe = null;
 	}
 
