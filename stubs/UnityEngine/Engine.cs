@@ -370,14 +370,12 @@ namespace UnityEngine
 		public static float timeScale { get; set; } = 1;
 		public static float time { get; private set; }
 		public static float unscaledTime { get; private set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
-		public static int frameCount { get; private set; }
 		internal static void Advance(float dt)
 		{
 			unscaledDeltaTime = dt; deltaTime = dt * timeScale;
-			unscaledTime += dt; time += deltaTime; frameCount++;
+			unscaledTime += dt; time += deltaTime;
 		}
-		internal static void Clear() { deltaTime = unscaledDeltaTime = time = unscaledTime = 0; frameCount = 0; timeScale = 1; fixedDeltaTime = Engine.FrameTime; }
+		internal static void Clear() { deltaTime = unscaledDeltaTime = time = unscaledTime = 0; timeScale = 1; fixedDeltaTime = Engine.FrameTime; }
 	}
 
 	public static class Input

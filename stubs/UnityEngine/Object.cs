@@ -101,8 +101,6 @@ namespace UnityEngine
 			return c;
 		}
 		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
-		public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
-		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 
 		public void SetActive(bool value)
 		{
@@ -189,7 +187,6 @@ namespace UnityEngine
 			get { return parentTr == null ? localRot : parentTr.rotation * localRot; }
 			set { localRot = parentTr == null ? value : Inverse(parentTr.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value.x, value.y, value.z); } }
 
 		static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
@@ -247,7 +244,6 @@ namespace UnityEngine
 		public static void print(object message) { Debug.Log(message); }
 
 		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Invocation { target = this, method = methodName, due = Time.time + time }); }
-		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.target == (object)this); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartRoutine(this, routine, null); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
@@ -277,7 +273,7 @@ namespace UnityEngine
 	public class WaitForSecondsRealtime : YieldInstruction { internal float seconds; public WaitForSecondsRealtime(float time) { seconds = time; } }
 	public sealed class WaitForFixedUpdate : YieldInstruction { }
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public class AsyncOperation : YieldInstruction { public bool isDone { get { return true; } } }
+	public class AsyncOperation : YieldInstruction { }
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }

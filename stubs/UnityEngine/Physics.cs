@@ -41,7 +41,6 @@ namespace UnityEngine
 		public void Sleep() { awake = false; }
 		public void WakeUp() { awake = true; }
 		public bool IsSleeping() { return !awake; }
-		public bool IsAwake() { return awake; }
 
 		internal void FixedStep()
 		{
@@ -63,7 +62,6 @@ namespace UnityEngine
 			return Rect.MinMaxRect(Mathf.Min(a.x, b.x), Mathf.Min(a.y, b.y), Mathf.Max(a.x, b.x), Mathf.Max(a.y, b.y));
 		}
 		internal virtual bool Contains(Vector2 p) { return WorldRect().Contains(p); }
-		public bool OverlapPoint(Vector2 point) { return Contains(point); }
 	}
 
 	public sealed class BoxCollider2D : Collider2D

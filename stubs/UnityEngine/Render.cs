@@ -71,7 +71,7 @@ namespace UnityEngine
 
 	public sealed class LineRenderer : Renderer
 	{
-		public Vector3[] positions = new Vector3[0];
+		internal Vector3[] positions = new Vector3[0];
 		public Color startColor { get; set; } = Color.white;
 		public Color endColor { get; set; } = Color.white;
 		public float startWidth { get; set; } = 1;
