@@ -11,11 +11,7 @@ public class ClassBlowFire : MonoBehaviour {
 	private List<ClassStaticObjects> arrFired = new List<ClassStaticObjects>();
 
 	void Start() {
-		Invoke(nameof(onEnd), timeLive);
-	}
-
-	void onEnd() {
-		Destroy(gameObject);
+		Destroy(gameObject, timeLive);
 	}
 
 	void OnTriggerEnter2D(Collider2D other) {
