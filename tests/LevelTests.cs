@@ -49,7 +49,6 @@ public class LevelTests : IDisposable {
 		}
 		SceneManager.sceneLoaded -= BuildLevel;
 		Engine.Reset();
-		ClassLevelController.CountReset = 0;
 		Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
 	}
 
@@ -66,6 +65,7 @@ public class LevelTests : IDisposable {
 		Engine.Reset();
 		Make.BuildList();
 		Prefabs();
+		ClassLevelController.CountReset = 0; // as entering from the selector does
 		timedIcon = timed;
 		ClassAdMobeInterlevelAds.Instance.init();
 		SceneManager.sceneLoaded += BuildLevel;
