@@ -25,22 +25,13 @@ public class DisasterTests {
 	}
 
 	// ---- what the level scene and the prefabs hold ----
-	static AudioClip Clip { get { return Resources.Load("Sounds/clickBut") as AudioClip; } }
-
 	static Sprite Spr(int w = 100, int h = 100) {
 		return Sprite.Create(new Texture2D(w, h), new Rect(0, 0, w, h), new Vector2(0.5f, 0.5f));
 	}
 
 	static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0) {
-		GameObject go = new GameObject(name);
-		if (parent != null) go.transform.SetParent(parent.transform, false);
+		GameObject go = Make.Obj(name, parent);
 		go.transform.position = new Vector3(x, y);
-		return go;
-	}
-
-	static GameObject Prefab(string name) {
-		GameObject go = new GameObject(name);
-		Engine.AddAsset(name, go);
 		return go;
 	}
 
@@ -60,13 +51,13 @@ public class DisasterTests {
 		SceneManager.LoadScene(1);
 		Engine.Step();
 		Make.Camera();
-		Prefab("disasterControler").AddComponent<ClassIconController>();
-		GameObject menu = Prefab("levelMenu");
+		Make.Prefab("disasterControler").AddComponent<ClassIconController>();
+		GameObject menu = Make.Prefab("levelMenu");
 		ClassLevelMenu lm = menu.AddComponent<ClassLevelMenu>();
 		lm.textLevel = lm.textLevelBlack = Obj("timer", Obj("Canvas", menu)).AddComponent<Text>();
 		lm.butAds = lm.butShop = lm.butSkip = Obj("but", menu).AddComponent<Button>();
 		lm.butAds.gameObject.AddComponent<Image>();
-		GameObject panel = Obj("panel", Obj("Canvas", Prefab("nameDisaterInGame")));
+		GameObject panel = Obj("panel", Obj("Canvas", Make.Prefab("nameDisaterInGame")));
 		panel.AddComponent<ClassNameDisasterSlider>().textDisaster = panel.AddComponent<Text>();
 		GameObject fon = Obj("fon");
 		fon.AddComponent<CanvasRenderer>();
@@ -75,7 +66,7 @@ public class DisasterTests {
 		GameObject level = Obj("level");
 		level.AddComponent<SpriteRenderer>();
 		ClassLevelController lc = level.AddComponent<ClassLevelController>();
-		lc.soundFail = Clip;
+		lc.soundFail = Make.Clip();
 		return lc;
 	}
 
@@ -90,7 +81,7 @@ public class DisasterTests {
 		icon.picObvodka.AddComponent<SpriteRenderer>();
 		icon.textTimerW = Make.Text();
 		icon.textTimerB = Make.Text();
-		icon.soundSelect = icon.soundAction = icon.soundTimerOver = icon.soundTimer = icon.soundButton = icon.soundStandartStart = Clip;
+		icon.soundSelect = icon.soundAction = icon.soundTimerOver = icon.soundTimer = icon.soundButton = icon.soundStandartStart = Make.Clip();
 		return icon;
 	}
 
@@ -119,7 +110,7 @@ public class DisasterTests {
 		wood.particle = go.AddComponent<ParticleSystem>();
 		wood.particleBlack = Obj("smoke", go).AddComponent<ParticleSystem>();
 		wood.arrWoodsTochedDefould = new ClassWood[0];
-		wood.soundBreak = Clip;
+		wood.soundBreak = Make.Clip();
 		wood.baseImpactToDestroy = 100;
 		wood.baseImpactToCrack = 50;
 		return wood;
@@ -136,7 +127,7 @@ public class DisasterTests {
 	}
 
 	static GameObject Shtrih() {
-		GameObject go = Prefab("shtrih");
+		GameObject go = Make.Prefab("shtrih");
 		go.AddComponent<SpriteRenderer>().sprite = Spr(20, 5);
 		return go;
 	}
@@ -153,7 +144,7 @@ public class DisasterTests {
 		egg.eggTresch.AddComponent<SpriteRenderer>();
 		egg.eggTresch.AddComponent<Animator>();
 		egg.eggTresch.AddComponent<ClassBaseAnimation>();
-		egg.eggSliz = Prefab("sliz");
+		egg.eggSliz = Make.Prefab("sliz");
 		egg.eggSliz.AddComponent<SpriteRenderer>();
 		return egg;
 	}
@@ -162,14 +153,14 @@ public class DisasterTests {
 	public void FireDropsAMeteorWherePressedWhoseBlastIgnitesWood() {
 		Level();
 		ClassFireDisasterIcon icon = Icon<ClassFireDisasterIcon>();
-		GameObject meteor = Prefab("flyingFire");
+		GameObject meteor = Make.Prefab("flyingFire");
 		ClassFlyingFire ff = With<ClassFlyingFire>(meteor, trigger: true);
 		ff.sr = meteor.GetComponent<SpriteRenderer>();
 		ff.particleYelow = meteor.AddComponent<ParticleSystem>();
 		ff.particleBlack = Obj("smoke", meteor).AddComponent<ParticleSystem>();
 		Object.DestroyImmediate(meteor.GetComponent<BoxCollider2D>());
 		meteor.AddComponent<CircleCollider2D>().isTrigger = true;
-		ff.fireBlow = Prefab("fireBlow");
+		ff.fireBlow = Make.Prefab("fireBlow");
 		ff.fireBlow.AddComponent<CircleCollider2D>().isTrigger = true;
 		ff.fireBlow.AddComponent<ClassBlowFire>();
 		icon.flyingFire = meteor;
@@ -198,14 +189,14 @@ public class DisasterTests {
 	public void FireballIsPushedToTheHeldPointerSparksOnGroundAndExplodesIgnitingWood() {
 		Level();
 		ClassIconBallDisaster icon = Icon<ClassIconBallDisaster>();
-		GameObject ball = Prefab("fireball");
+		GameObject ball = Make.Prefab("fireball");
 		ClassFireBall fb = With<ClassFireBall>(ball);
-		fb.prefabTrass = Prefab("trace");
+		fb.prefabTrass = Make.Prefab("trace");
 		fb.prefabTrass.AddComponent<ClassTraceFireBall>();
-		fb.iskra = Prefab("iskra");
+		fb.iskra = Make.Prefab("iskra");
 		fb.iskra.AddComponent<ClassIskra>();
-		fb.blow = Prefab("boom");
-		fb.blow.AddComponent<ClassBoom>().soundBlow = Clip;
+		fb.blow = Make.Prefab("boom");
+		fb.blow.AddComponent<ClassBoom>().soundBlow = Make.Clip();
 		icon.fireball = ball;
 		ClassWood wood = Wood(3, 0);
 		GameObject ground = Obj("ground", null, 0, -3);
@@ -235,8 +226,8 @@ public class DisasterTests {
 	public void FloodRisesWetsWhatItReachesThenSinksAndEndsTheIcon() {
 		Level();
 		ClassIconWaterDisaster icon = Icon<ClassIconWaterDisaster>();
-		icon.waterLine = Prefab("waterLine");
-		icon.water = Prefab("water");
+		icon.waterLine = Make.Prefab("waterLine");
+		icon.water = Make.Prefab("water");
 		icon.water.tag = "water";
 		With<ClassWaterDisaster>(icon.water, 18, 2, true, false);
 		ClassWood wood = Wood();
@@ -264,9 +255,9 @@ public class DisasterTests {
 	public void WindBlowsFromThePressedHalfUntilItsTimerEnds_OnlyAnotherWindTakesOver() {
 		Level();
 		ClassWindDisaster icon = Icon<ClassWindDisaster>(), next = Icon<ClassWindDisaster>();
-		next.strelkaWind = icon.strelkaWind = Prefab("strelkaWind");
+		next.strelkaWind = icon.strelkaWind = Make.Prefab("strelkaWind");
 		icon.strelkaWind.AddComponent<ClassStrelkaWind>().hint = Obj("hint", icon.strelkaWind);
-		next.objVetrinka = icon.objVetrinka = Prefab("vetrinka");
+		next.objVetrinka = icon.objVetrinka = Make.Prefab("vetrinka");
 		ClassWood wood = Wood();
 
 		Select(icon);
@@ -352,11 +343,11 @@ public class DisasterTests {
 	public void LandslideKnifeFollowsThePointerAndTheReleaseSplitsTheGround() {
 		Level();
 		ClassLandDisaster icon = Icon<ClassLandDisaster>();
-		icon.nozh = Prefab("nozh");
+		icon.nozh = Make.Prefab("nozh");
 		icon.nozh.AddComponent<SpriteRenderer>().sprite = Spr(20, 100);
 		icon.nozh.AddComponent<ClassNozhRazlom>();
 		ClassGround ground = Ground(Obj("ground", null, 0, -2), 4);
-		ground.ground = Prefab("groundPart");
+		ground.ground = Make.Prefab("groundPart");
 		Ground(ground.ground, 4);
 
 		Select(icon);
@@ -376,13 +367,13 @@ public class DisasterTests {
 	public void HailFallsAtEveryScreenXOnceAndEachStoneBreaksOnItsFirstContact() {
 		Level();
 		ClassGradDisasterIcon icon = Icon<ClassGradDisasterIcon>();
-		GameObject cloud = Prefab("objOblGradd");
+		GameObject cloud = Make.Prefab("objOblGradd");
 		Sprite sky = Spr();
 		sky.name = "oblGrad";
 		Engine.AddAsset("Sprites/oblGrad", sky);
 		cloud.AddComponent<SpriteRenderer>().sprite = sky;
 		cloud.AddComponent<ClassObjGrad>();
-		icon.itemGrad = Prefab("itemGrad");
+		icon.itemGrad = Make.Prefab("itemGrad");
 		With<ClassGrad>(icon.itemGrad).anim = icon.itemGrad.AddComponent<Animator>();
 		icon.itemGrad.AddComponent<CircleCollider2D>();
 		ClassWood wood = Wood();
@@ -411,7 +402,7 @@ public class DisasterTests {
 	public void BeesAttackThePressedEggBreakItTakeTheNextAndDrownEndingTheIcon() {
 		Level();
 		ClassIconBeeDisaster icon = Icon<ClassIconBeeDisaster>();
-		icon.uley = Prefab("uley");
+		icon.uley = Make.Prefab("uley");
 		icon.uley.AddComponent<ClassUley>();
 		GameObject bee = Obj("bee", icon.uley);
 		bee.tag = "bee";
@@ -452,8 +443,8 @@ public class DisasterTests {
 		Level();
 		ClassIconEpidemDisaster icon = Icon<ClassIconEpidemDisaster>();
 		Egg sick = MakeEgg(-2), near = MakeEgg(0);
-		near.distanceEpidem = sick.distanceEpidem = Prefab("distance");
-		near.areaEpidem = sick.areaEpidem = Prefab("area");
+		near.distanceEpidem = sick.distanceEpidem = Make.Prefab("distance");
+		near.areaEpidem = sick.areaEpidem = Make.Prefab("area");
 		With<ClassEpidemArea>(sick.areaEpidem, 3, 3, true, false);
 
 		Select(icon);
@@ -474,9 +465,9 @@ public class DisasterTests {
 	public void DynamiteHitCountsDownThenItsBlastCutsJointsAndPushes_FireBlastAtOnce() {
 		Level();
 		Icon<ClassSeismaDisaster>();
-		GameObject blow = Prefab("blow");
+		GameObject blow = Make.Prefab("blow");
 		blow.AddComponent<CircleCollider2D>().isTrigger = true;
-		blow.AddComponent<ClassBlow>().soundBlow = Clip;
+		blow.AddComponent<ClassBlow>().soundBlow = Make.Clip();
 		ClassDymanit dyn = Dynamite(blow), other = Dynamite(blow);
 		ClassDynamicObjects box = With<ClassDynamicObjects>(Obj("box", null, 1, 0));
 		box.gameObject.AddComponent<FixedJoint2D>();
@@ -513,7 +504,7 @@ public class DisasterTests {
 	static ClassDymanit Dynamite(GameObject blow) {
 		ClassDymanit dyn = With<ClassDymanit>(Obj("dynamite"));
 		dyn.textTimer = Make.Text();
-		dyn.soundFitil = Clip;
+		dyn.soundFitil = Make.Clip();
 		dyn.blow = blow;
 		return dyn;
 	}
@@ -524,9 +515,9 @@ public class DisasterTests {
 		Icon<ClassSeismaDisaster>();
 		ClassWood wood = Wood(), linked = Wood(1), wet = Wood(-1);
 		wood.arrWoodsTochedDefould = new[] { linked };
-		GameObject fire = Prefab("fire");
+		GameObject fire = Make.Prefab("fire");
 		fire.AddComponent<CircleCollider2D>().isTrigger = true;
-		fire.AddComponent<ClassFire>().soundFire = Clip;
+		fire.AddComponent<ClassFire>().soundFire = Make.Clip();
 		ClassMaslo oil = With<ClassMaslo>(Obj("oil", null, 2, 0));
 		oil.fire = fire;
 		GameObject flame = Object.Instantiate(fire);
@@ -558,9 +549,9 @@ public class DisasterTests {
 		GameObject glassObj = Obj("glass");
 		ClassGlass glass = With<ClassGlass>(glassObj);
 		glass.picCrak = Spr(10, 10);
-		glass.arrTresk = new[] { Clip, Clip, Clip };
-		glass.arrBreak = new[] { Clip, Clip, Clip, Clip, Clip };
-		glass.oskolki = Prefab("oskolki");
+		glass.arrTresk = new[] { Make.Clip(), Make.Clip(), Make.Clip() };
+		glass.arrBreak = new[] { Make.Clip(), Make.Clip(), Make.Clip(), Make.Clip(), Make.Clip() };
+		glass.oskolki = Make.Prefab("oskolki");
 		glass.oskolki.AddComponent<ClassOskolkiMasloAll>();
 		for (int i = 0; i < 2; i++) With<ClassOskolok>(Obj("piece", glass.oskolki));
 		GameObject area = Obj("areaCrack");

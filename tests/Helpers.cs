@@ -12,6 +12,26 @@ static class Make {
 		return go.AddComponent<Camera>();
 	}
 
+	/// <summary>A new object, under parent (local position zero) when one is given.</summary>
+	public static GameObject Obj(string name, GameObject parent = null) {
+		GameObject go = new GameObject(name);
+		if (parent != null) {
+			go.transform.SetParent(parent.transform, false);
+		}
+		return go;
+	}
+
+	/// <summary>A prefab: an object kept as an asset that Resources.Load finds under its name.</summary>
+	public static GameObject Prefab(string name) {
+		GameObject go = new GameObject(name);
+		Engine.AddAsset(name, go);
+		return go;
+	}
+
+	public static AudioClip Clip() {
+		return Resources.Load("Sounds/clickBut") as AudioClip;
+	}
+
 	public static Text Text(string name = "text") {
 		return new GameObject(name).AddComponent<Text>();
 	}

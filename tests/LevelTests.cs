@@ -81,9 +81,9 @@ public class LevelTests : IDisposable {
 		GameObject level = new GameObject("level");
 		level.AddComponent<SpriteRenderer>();
 		ClassLevelController controller = level.AddComponent<ClassLevelController>();
-		controller.soundFail = Clip();
+		controller.soundFail = Make.Clip();
 		controller.isAllToAleep = true;
-		Child(level, "reset").AddComponent<Button>().gameObject.AddComponent<ClassBtnReset>();
+		Make.Obj("reset", level).AddComponent<Button>().gameObject.AddComponent<ClassBtnReset>();
 		Icon<ClassFireDisasterIcon>("fire", -3).flyingFire = (GameObject)Resources.Load("flyingFire");
 		if (timedIcon) {
 			Icon<ClassBaseIconDisaster>("timed", 3);
@@ -97,7 +97,7 @@ public class LevelTests : IDisposable {
 		GameObject scores = new GameObject("scores");
 		scores.AddComponent<Animator>();
 		ClassScores score = scores.AddComponent<ClassScores>();
-		score.picAndText = Child(scores, "picAndText");
+		score.picAndText = Make.Obj("picAndText", scores);
 		score.textScores = Add<Text>(score.picAndText, "textScores");
 	}
 
@@ -107,11 +107,11 @@ public class LevelTests : IDisposable {
 		go.transform.position = new Vector3(x, 0, 0);
 		go.AddComponent<SpriteRenderer>();
 		T icon = go.AddComponent<T>();
-		icon.picObvodka = Child(go, "obvodka");
+		icon.picObvodka = Make.Obj("obvodka", go);
 		icon.picObvodka.AddComponent<SpriteRenderer>();
 		icon.textTimerW = Add<Text>(go, "timerW");
 		icon.textTimerB = Add<Text>(go, "timerB");
-		icon.soundSelect = icon.soundAction = icon.soundTimer = icon.soundTimerOver = icon.soundButton = icon.soundStandartStart = Clip();
+		icon.soundSelect = icon.soundAction = icon.soundTimer = icon.soundTimerOver = icon.soundButton = icon.soundStandartStart = Make.Clip();
 		return icon;
 	}
 
@@ -122,7 +122,7 @@ public class LevelTests : IDisposable {
 		go.AddComponent<Rigidbody2D>();
 		Collider2D shell = go.AddComponent<CircleCollider2D>();
 		Animator anim = go.AddComponent<Animator>();
-		GameObject eyes = Child(go, "glaza");
+		GameObject eyes = Make.Obj("glaza", go);
 		eyes.tag = "partEgg";
 		eyes.AddComponent<SpriteRenderer>();
 		eyes.AddComponent<Animator>();
@@ -131,9 +131,9 @@ public class LevelTests : IDisposable {
 		egg.anim = anim;
 		egg.biggestCircle = shell;
 		egg.massCircle = go.AddComponent<CircleCollider2D>();
-		egg.tSkelet = Child(go, "skelet");
+		egg.tSkelet = Make.Obj("skelet", go);
 		egg.tSkelet.AddComponent<SpriteRenderer>();
-		egg.eggTresch = Child(go, "tresch");
+		egg.eggTresch = Make.Obj("tresch", go);
 		egg.eggTresch.AddComponent<SpriteRenderer>().enabled = false;
 		egg.eggTresch.AddComponent<Animator>();
 		egg.eggTresch.AddComponent<ClassBaseAnimation>();
@@ -142,81 +142,65 @@ public class LevelTests : IDisposable {
 	}
 
 	static void Prefabs() {
-		Prefab("disasterControler").AddComponent<ClassIconController>();
-		Prefab("eggSliz").AddComponent<SpriteRenderer>();
-		Prefab("flyingFire");
-		GameObject menu = Prefab("levelMenu");
+		Make.Prefab("disasterControler").AddComponent<ClassIconController>();
+		Make.Prefab("eggSliz").AddComponent<SpriteRenderer>();
+		Make.Prefab("flyingFire");
+		GameObject menu = Make.Prefab("levelMenu");
 		ClassLevelMenu hud = menu.AddComponent<ClassLevelMenu>();
-		Add<Text>(Child(menu, "Canvas"), "timer");
+		Add<Text>(Make.Obj("Canvas", menu), "timer");
 		hud.textLevel = Add<Text>(menu, "textLevel");
 		hud.textLevelBlack = Add<Text>(menu, "textLevelBlack");
 		hud.butPause = Btn<ClassBaseButton>(menu, "butPause");
 		hud.butAds = Btn<ClassBaseButton>(menu, "butAds");
 		hud.butShop = Btn<ClassBaseButton>(menu, "butShop");
 		hud.butSkip = Btn<ClassShowAdsButton>(menu, "butSkip");
-		GameObject pause = Prefab("sliderPause");
+		GameObject pause = Make.Prefab("sliderPause");
 		PauseFields(Slider<ClassSliderPause>(pause, pause));
-		GameObject complete = Prefab("sliderCompleteLevel");
+		GameObject complete = Make.Prefab("sliderCompleteLevel");
 		ClassSliderCompleteLevel done = Slider<ClassSliderCompleteLevel>(complete, complete);
 		PauseFields(done);
-		done.soundFanfar = Clip();
-		done.eggxellent = Child(complete, "eggxellent");
+		done.soundFanfar = Make.Clip();
+		done.eggxellent = Make.Obj("eggxellent", complete);
 		done.eggxellent.AddComponent<Animator>();
 		done.eggxellent.AddComponent<ClassEggcellent>();
-		GameObject yesNo = Prefab("sliderYesNo");
+		GameObject yesNo = Make.Prefab("sliderYesNo");
 		yesNo.AddComponent<ClassSliderYesNoMain>();
-		ClassSliderYesNo dialog = Slider<ClassSliderYesNo>(yesNo, Child(Child(yesNo, "Canvas"), "PanelMove"));
+		ClassSliderYesNo dialog = Slider<ClassSliderYesNo>(yesNo, Make.Obj("PanelMove", Make.Obj("Canvas", yesNo)));
 		dialog.textMain = Add<Text>(dialog.gameObject, "textMain");
 		dialog.butOk = Btn<ClassBaseButton>(dialog.gameObject, "butOk");
 		dialog.butClose = Btn<ClassBaseButton>(dialog.gameObject, "butClose");
-		dialog.picNoBreakGood = Child(dialog.gameObject, "picNoBreakGood");
-		dialog.picSkip = Child(dialog.gameObject, "picSkip");
+		dialog.picNoBreakGood = Make.Obj("picNoBreakGood", dialog.gameObject);
+		dialog.picSkip = Make.Obj("picSkip", dialog.gameObject);
 		dialog.picNoBreakGood.SetActive(false);
 		dialog.picSkip.SetActive(false);
-		GameObject names = Prefab("nameDisaterInGame");
-		Add<ClassNameDisasterSlider>(Child(names, "Canvas"), "panel").textDisaster = Add<Text>(names, "textDisaster");
+		GameObject names = Make.Prefab("nameDisaterInGame");
+		Add<ClassNameDisasterSlider>(Make.Obj("Canvas", names), "panel").textDisaster = Add<Text>(names, "textDisaster");
 	}
 
 	static T Slider<T>(GameObject root, GameObject host) where T : ClassBaseMenuSlider {
 		T slider = host.AddComponent<T>();
 		slider.mainParent = root;
-		slider.panel = Child(host, "panel");
+		slider.panel = Make.Obj("panel", host);
 		slider.panel.AddComponent<CanvasRenderer>();
-		slider.soundSliderStart = slider.soundSliderOver = Clip();
+		slider.soundSliderStart = slider.soundSliderOver = Make.Clip();
 		return slider;
 	}
 
 	static void PauseFields(ClassSliderPause slider) {
 		slider.debugConsol = Add<Text>(slider.gameObject, "debugConsol");
-		slider.coins\u0421ounter = Child(slider.gameObject, "coinsCounter");
+		slider.coins\u0421ounter = Make.Obj("coinsCounter", slider.gameObject);
 	}
 
 	static Button Btn<T>(GameObject parent, string name) where T : ClassBaseButton {
-		GameObject go = Child(parent, name);
+		GameObject go = Make.Obj(name, parent);
 		go.AddComponent<CanvasRenderer>();
 		go.AddComponent<Image>();
 		go.AddComponent<T>();
 		return go.AddComponent<Button>();
 	}
 
-	static GameObject Prefab(string name) {
-		GameObject prefab = new GameObject(name);
-		Engine.AddAsset(name, prefab);
-		return prefab;
-	}
-
-	static GameObject Child(GameObject parent, string name) {
-		GameObject go = new GameObject(name);
-		go.transform.SetParent(parent.transform, false);
-		return go;
-	}
-
 	static T Add<T>(GameObject parent, string name) where T : Component {
-		return Child(parent, name).AddComponent<T>();
-	}
-
-	static AudioClip Clip() {
-		return Resources.Load("Sounds/clickBut") as AudioClip;
+		return Make.Obj(name, parent).AddComponent<T>();
 	}
 
 	static T Find<T>(string name) {
@@ -515,11 +499,11 @@ public class LevelTests : IDisposable {
 		icon.textLevelOpen = Add<Text>(go, "open");
 		icon.textLevelPassed = Add<Text>(go, "passed");
 		icon.textscores = Add<Text>(go, "scores");
-		icon.picCurrent = Child(go, "current");
-		icon.picSvet = Child(go, "svet");
-		icon.picClose = Child(go, "close");
-		icon.picOpen = Child(go, "openPic");
-		icon.picPassed = Child(go, "passedPic");
+		icon.picCurrent = Make.Obj("current", go);
+		icon.picSvet = Make.Obj("svet", go);
+		icon.picClose = Make.Obj("close", go);
+		icon.picOpen = Make.Obj("openPic", go);
+		icon.picPassed = Make.Obj("passedPic", go);
 		Engine.Step();
 		Assert.Equal("musGameOver", Find<AudioSource>("ClassMusic").clip.name);
 		Assert.Equal(1, PlayerPrefs.GetInt(ClassIconLevel.IS_GAMEOVER));

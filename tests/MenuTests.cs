@@ -13,17 +13,9 @@ using Object = UnityEngine.Object;
 public class MenuTests {
 	static readonly PointerEventData Click = new PointerEventData(null);
 
-	static GameObject Child(GameObject parent, string name) {
-		GameObject g = new GameObject(name);
-		if (parent != null) {
-			g.transform.SetParent(parent.transform, false);
-		}
-		return g;
-	}
-
 	/// <summary>A UI Button as the editor makes it: CanvasRenderer, Image, Button.</summary>
 	static GameObject UiButton(GameObject parent, string name) {
-		GameObject g = Child(parent, name);
+		GameObject g = Make.Obj(name, parent);
 		g.AddComponent<CanvasRenderer>();
 		g.AddComponent<Image>();
 		g.AddComponent<Button>();
@@ -43,12 +35,12 @@ public class MenuTests {
 		if (prefab) {
 			Engine.AddAsset(name, root);
 		}
-		GameObject canvas = Child(root, "Canvas");
+		GameObject canvas = Make.Obj("Canvas", root);
 		canvas.AddComponent<Canvas>();
 		canvas.AddComponent<ClassCanvasSliders>();
-		GameObject panel = Child(canvas, "panel");
+		GameObject panel = Make.Obj("panel", canvas);
 		panel.AddComponent<CanvasRenderer>();
-		GameObject move = Child(canvas, "PanelMove");
+		GameObject move = Make.Obj("PanelMove", canvas);
 		move.transform.position = new Vector3(0, 12, 0);
 		T slider = move.AddComponent<T>();
 		slider.mainParent = root;
@@ -70,8 +62,8 @@ public class MenuTests {
 		GameObject video = UiButton(p, "butVideoMenu");
 		video.AddComponent<ClassButtonVideoMenu>();
 		s.butVideoMenu = video.GetComponent<Button>();
-		s.textBuild = Child(p, "textBuild").AddComponent<Text>();
-		s.textVersion = Child(p, "textVersion").AddComponent<Text>();
+		s.textBuild = Make.Obj("textBuild", p).AddComponent<Text>();
+		s.textVersion = Make.Obj("textVersion", p).AddComponent<Text>();
 		return s;
 	}
 
@@ -211,15 +203,15 @@ public class MenuTests {
 	public void FourHiddenClicksRevealTheDeveloperOptionsAndTheVideoButtonTogglesTheMenu() {
 		ClassCanvasMainMenu menu = Menu();
 		SettingsPrefab();
-		GameObject panel = Child(null, "panelButtons");
+		GameObject panel = Make.Obj("panelButtons");
 		panel.AddComponent<RectTransform>();
 		panel.AddComponent<ClassMovePanelButtonMenu>();
 		GameObject shop = UiButton(null, "butShop");
 		shop.AddComponent<ClassBaseButtonHideIfVideoMenuMode>();
-		GameObject free = Child(null, "playFree");
+		GameObject free = Make.Obj("playFree");
 		free.AddComponent<Animator>();
 		free.AddComponent<ClassSliderPlayFreeInMainMenu>();
-		GameObject logo = Child(null, "nameMenu");
+		GameObject logo = Make.Obj("nameMenu");
 		logo.AddComponent<RectTransform>();
 		logo.transform.position = new Vector3(0, 3, 0);
 		logo.AddComponent<ClassNameMenu>().nameGame = logo.AddComponent<Image>();
@@ -383,7 +375,7 @@ public class MenuTests {
 	public void MenuDecorBringsInTheLogoPlaysTheMusicDriftsCloudsDropsTheMeteorAndThunders() {
 		Engine.Reset();
 		Make.Camera();
-		GameObject logo = Child(null, "nameMenu");
+		GameObject logo = Make.Obj("nameMenu");
 		logo.AddComponent<RectTransform>();
 		logo.transform.position = new Vector3(0, 3, 0);
 		logo.AddComponent<ClassNameMenu>().nameGame = logo.AddComponent<Image>();
@@ -492,11 +484,11 @@ public class MenuTests {
 		Make.Camera();
 		ClassSliderYesNo dialog = Slider<ClassSliderYesNo>("sliderYesNo");
 		dialog.mainParent.AddComponent<ClassSliderYesNoMain>();
-		dialog.textMain = Child(dialog.gameObject, "text").AddComponent<Text>();
+		dialog.textMain = Make.Obj("text", dialog.gameObject).AddComponent<Text>();
 		dialog.butOk = UiButton(dialog.gameObject, "butOk").GetComponent<Button>();
 		dialog.butClose = UiButton(dialog.gameObject, "butClose").GetComponent<Button>();
-		dialog.picNoBreakGood = Child(dialog.gameObject, "picNoBreakGood");
-		dialog.picSkip = Child(dialog.gameObject, "picSkip");
+		dialog.picNoBreakGood = Make.Obj("picNoBreakGood", dialog.gameObject);
+		dialog.picSkip = Make.Obj("picSkip", dialog.gameObject);
 		var heard = new List<string>();
 		NotificationCenter.Callback ok = s => heard.Add("ok"), close = s => heard.Add("close");
 		NotificationCenter.getI.addCallback(ClassSliderYesNo.SliderYesNo_CLICK_OK, ok);

@@ -155,8 +155,7 @@ public class SelectorTests {
 		Engine.Reset();
 		Make.BuildList();
 		ClassSelectorScroll map = Selector(out _);
-		GameObject salute = new GameObject("openLevelSalute");
-		Engine.AddAsset("openLevelSalute", salute);
+		GameObject salute = Make.Prefab("openLevelSalute");
 		salute.AddComponent<ClassSaluteOpenIcon>();
 		PlayerPrefs.SetInt(ClassIconLevel.NumCurrentLevel, 1);
 		PlayerPrefs.SetInt(ClassIconLevel.NumLevelReadyForOpen, 2);

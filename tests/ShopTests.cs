@@ -19,29 +19,17 @@ public class ShopTests {
 		public ClassIconSliderRemoveads noAdsIcon;
 	}
 
-	static GameObject Obj(string name, GameObject parent = null) {
-		GameObject go = new GameObject(name);
-		if (parent != null) {
-			go.transform.SetParent(parent.transform, false);
-		}
-		return go;
-	}
-
 	/// <summary>A UI button: Image, Button and the child "Image" the shop tints.</summary>
 	static Button Btn(string name, GameObject parent = null) {
-		GameObject go = Obj(name, parent);
+		GameObject go = Make.Obj(name, parent);
 		go.AddComponent<CanvasRenderer>();
 		go.AddComponent<Image>();
-		Obj("Image", go).AddComponent<Image>();
+		Make.Obj("Image", go).AddComponent<Image>();
 		return go.AddComponent<Button>();
 	}
 
-	static AudioClip Clip() {
-		return Resources.Load("Sounds/clickBut") as AudioClip;
-	}
-
 	static Text Label(GameObject parent) {
-		return Obj("text", parent).AddComponent<Text>();
+		return Make.Obj("text", parent).AddComponent<Text>();
 	}
 
 	/// <summary>Icons sit 3 units apart along the panel, numbered from 1.</summary>
@@ -50,7 +38,7 @@ public class ShopTests {
 		go.tag = "sliderButShop";
 		go.transform.localPosition = new Vector3((num - 1) * 3, 0, 0);
 		foreach (string child in new[] { "picGalIconWardrobe", "imageBuy", "imagePrice" }) {
-			Obj(child, go);
+			Make.Obj(child, go);
 		}
 		T icon = go.AddComponent<T>();
 		icon.numIcon = num;
@@ -59,20 +47,19 @@ public class ShopTests {
 	}
 
 	static void YesNoPrefab() {
-		GameObject root = new GameObject("sliderYesNo");
-		Engine.AddAsset("sliderYesNo", root);
+		GameObject root = Make.Prefab("sliderYesNo");
 		root.AddComponent<ClassSliderYesNoMain>();
-		GameObject move = Obj("PanelMove", Obj("Canvas", root));
+		GameObject move = Make.Obj("PanelMove", Make.Obj("Canvas", root));
 		ClassSliderYesNo s = move.AddComponent<ClassSliderYesNo>();
 		s.mainParent = root;
-		s.panel = Obj("fon", move);
+		s.panel = Make.Obj("fon", move);
 		s.panel.AddComponent<CanvasRenderer>();
 		s.textMain = Label(move);
 		s.butOk = Btn("ok", move);
 		s.butClose = Btn("close", move);
-		s.picNoBreakGood = Obj("picNoBreakGood", move);
-		s.picSkip = Obj("picSkip", move);
-		s.soundSliderStart = s.soundSliderOver = Clip();
+		s.picNoBreakGood = Make.Obj("picNoBreakGood", move);
+		s.picSkip = Make.Obj("picSkip", move);
+		s.soundSliderStart = s.soundSliderOver = Make.Clip();
 	}
 
 	static ClassSliderYesNo Dialog() {
@@ -87,17 +74,17 @@ public class ShopTests {
 		Shop s = new Shop();
 		s.connecting = Make.Text("connecting");
 
-		s.coins = Obj("panelCoints");
+		s.coins = Make.Obj("panelCoints");
 		ClassSliderCoints sliderCoins = s.coins.AddComponent<ClassSliderCoints>();
 		sliderCoins.textConnecting = s.connecting;
-		sliderCoins.soundPurhOk = sliderCoins.soundMoneyOk = sliderCoins.soundSliderFail = sliderCoins.soundPurchFalse = Clip();
+		sliderCoins.soundPurhOk = sliderCoins.soundMoneyOk = sliderCoins.soundSliderFail = sliderCoins.soundPurchFalse = Make.Clip();
 		for (int i = 0; i < 3; i++) {
 			ClassIconSliderCoints pack = s.packs[i] = Icon<ClassIconSliderCoints>(s.coins, i + 1, 100 * (i + 1));
 			pack.idProduct = "coins_" + (i + 1);
 			pack.textFieldValueCost = Label(pack.gameObject);
 		}
 
-		s.wardrobe = Obj("panelWardrobe");
+		s.wardrobe = Make.Obj("panelWardrobe");
 		s.wardrobe.AddComponent<ClassSliderWardrobe>();
 		int[] costs = { 0, 50, 300 };
 		for (int i = 0; i < 3; i++) {
@@ -106,7 +93,7 @@ public class ShopTests {
 		}
 
 		Button restore = Btn("butRestore");
-		s.noAds = Obj("panelRemoveAds");
+		s.noAds = Make.Obj("panelRemoveAds");
 		s.noAds.AddComponent<ClassSliderRemoveAds>();
 		ClassIconSliderRemoveads noAds = s.noAdsIcon = Icon<ClassIconSliderRemoveads>(s.noAds, 1, 0);
 		noAds.idProduct = "remove_ads";
@@ -115,7 +102,7 @@ public class ShopTests {
 		noAds.butRestore = restore;
 		noAds.textFieldValueCost = Label(noAds.gameObject);
 
-		GameObject go = Obj("shopScroll");
+		GameObject go = Make.Obj("shopScroll");
 		go.AddComponent<BoxCollider2D>().size = new Vector2(20, 10);
 		ClassShopScroll scroll = s.scroll = go.AddComponent<ClassShopScroll>();
 		scroll.movePanelCoints = s.coins;
@@ -329,21 +316,19 @@ public class ShopTests {
 		ClassFade.LoadLevelByInd(n);
 		Engine.Step(20);
 		Make.Camera();
-		GameObject controls = new GameObject("disasterControler");
-		Engine.AddAsset("disasterControler", controls);
+		Make.Prefab("disasterControler");
 
-		GameObject slider = new GameObject("sliderCompleteLevel");
-		Engine.AddAsset("sliderCompleteLevel", slider);
+		GameObject slider = Make.Prefab("sliderCompleteLevel");
 		ClassSliderCompleteLevel complete = slider.AddComponent<ClassSliderCompleteLevel>();
 		complete.mainParent = slider;
-		complete.panel = Obj("panel", slider);
+		complete.panel = Make.Obj("panel", slider);
 		complete.panel.AddComponent<CanvasRenderer>();
 		complete.debugConsol = Label(slider);
-		complete.coinsСounter = Obj("coins", slider);
-		complete.eggxellent = Obj("eggxellent", slider);
+		complete.coinsСounter = Make.Obj("coins", slider);
+		complete.eggxellent = Make.Obj("eggxellent", slider);
 		complete.eggxellent.AddComponent<Animator>();
 		complete.eggxellent.AddComponent<ClassEggcellent>();
-		complete.soundFanfar = complete.soundSliderStart = complete.soundSliderOver = Clip();
+		complete.soundFanfar = complete.soundSliderStart = complete.soundSliderOver = Make.Clip();
 
 		ClassLevelMenu menu = new GameObject("levelMenu").AddComponent<ClassLevelMenu>();
 		menu.enabled = false;
