@@ -92,10 +92,15 @@ namespace UnityEngine
 		static void FixedStep()
 		{
 			foreach (MonoBehaviour mb in Live()) if (mb.started) Send(mb, "FixedUpdate", null);
-			foreach (Rigidbody2D body in SceneObjects().SelectMany(g => g.components.OfType<Rigidbody2D>()).ToList()) body.FixedStep();
+			StepBodies();
 			touching.RemoveAll(t => t.ga == null || t.gb == null);
 			foreach (var t in touching.ToList()) Contact(t.a, t.b, t.ga, t.gb, t.v, "Stay");
 			ResumeRoutines(w => w is WaitForFixedUpdate);
+		}
+
+		internal static void StepBodies()
+		{
+			foreach (Rigidbody2D body in SceneObjects().SelectMany(g => g.components.OfType<Rigidbody2D>()).ToList()) body.FixedStep();
 		}
 
 		internal static IEnumerable<GameObject> SceneObjects() { return objects.Where(g => g.InScene).ToList(); }
@@ -117,7 +122,8 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList()) Awaken(mb);
 			foreach (Transform child in go.transform.children.ToList()) AwakenTree(child.gameObject);
 		}
-		internal static void StopCoroutinesIn(GameObject go)
+		/// <summary>Coroutines stop for good when their object is deactivated, as in Unity.</summary>
+		internal static void StopInactiveRoutines()
 		{
 			routines.RemoveAll(r => r.owner == null || r.owner.gameObject == null || !r.owner.gameObject.activeInHierarchy);
 		}

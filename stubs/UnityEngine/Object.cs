@@ -107,7 +107,7 @@ namespace UnityEngine
 			if (active == value) return;
 			active = value;
 			if (value && InScene && activeInHierarchy) Engine.AwakenTree(this);
-			if (!value) Engine.StopCoroutinesIn(this);
+			if (!value) Engine.StopInactiveRoutines();
 		}
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }

@@ -132,7 +132,7 @@ namespace UnityEngine
 
 		public static bool Simulate(float step)
 		{
-			foreach (Rigidbody2D body in Engine.SceneObjects().SelectMany(g => g.components.OfType<Rigidbody2D>()).ToList()) body.FixedStep();
+			Engine.StepBodies();
 			return true;
 		}
 
