@@ -370,13 +370,13 @@ public class DisasterTests {
 		GameObject cloud = Make.Prefab("objOblGradd");
 		Sprite sky = Spr();
 		sky.name = "oblGrad";
-		Engine.AddAsset("Sprites/oblGrad", sky);
 		cloud.AddComponent<SpriteRenderer>().sprite = sky;
 		cloud.AddComponent<ClassObjGrad>();
 		icon.itemGrad = Make.Prefab("itemGrad");
-		With<ClassGrad>(icon.itemGrad).anim = icon.itemGrad.AddComponent<Animator>();
+		icon.itemGrad.AddComponent<SpriteRenderer>().sprite = Spr();
 		icon.itemGrad.AddComponent<CircleCollider2D>();
-		ClassWood wood = Wood();
+		icon.itemGrad.AddComponent<Rigidbody2D>();
+		icon.itemGrad.AddComponent<ClassGrad>().anim = icon.itemGrad.AddComponent<Animator>();
 
 		Select(icon);
 		Assert.NotNull(GameObject.Find("objOblGradd(Clone)"));
@@ -384,9 +384,12 @@ public class DisasterTests {
 		Assert.Equal(1, PlayerPrefs.GetInt(ClassAchievements.USE_GRAD));
 		Engine.Step(80);
 		ClassGrad stone = All<ClassGrad>()[0];
-		Engine.Touch(stone.gameObject, wood.gameObject, new Vector2(0, 1));
-		Engine.Step();
+		// New wood ignores hits for its first 20 steps; a contact kept past them would break it.
+		ClassWood wood = Wood();
+		Engine.Touch(stone.gameObject, wood.gameObject, new Vector2(0, 4));
+		Engine.Step(30);
 		Assert.Null(stone.GetComponent<Rigidbody2D>());
+		Assert.False(wood.isDestroyStart);
 		stone.stopAnim();
 		Engine.Step(1200);
 		Assert.True(stone == null);

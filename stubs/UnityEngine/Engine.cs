@@ -93,10 +93,13 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour mb in Live()) if (mb.started) Send(mb, "FixedUpdate", null);
 			StepBodies();
-			touching.RemoveAll(t => t.ga == null || t.gb == null);
+			touching.RemoveAll(t => t.ga == null || t.gb == null || Removed(t.a) || Removed(t.b));
 			foreach (var t in touching.ToList()) Contact(t.a, t.b, t.ga, t.gb, t.v, "Stay");
 			ResumeRoutines(w => w is WaitForFixedUpdate);
 		}
+
+		/// <summary>A collider that was there and has been destroyed or disabled: its contacts end, as in the engine.</summary>
+		static bool Removed(Collider2D c) { return (object)c != null && (c == null || !c.enabled); }
 
 		internal static void StepBodies()
 		{
