@@ -4,7 +4,7 @@ using UnityEngine.Purchasing;
 
 /// <summary>
 /// In-app purchases over Unity IAP. Made on first use (the shop's start) and kept across scenes; it
-/// starts the store one frame later, when the shop icons have registered, with their product ids
+/// starts the store one frame later with the product ids of all the shop's icons, started or not
 /// (coin packs consumable, remove-ads non-consumable), and passes the store's answers to the shop
 /// sliders. Coins or the remove-ads flag are given only from ProcessPurchase, i.e. when the store
 /// says the product was paid.
@@ -40,10 +40,11 @@ public class Purchaser : MonoBehaviour, IStoreListener {
 		ConfigurationBuilder builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
 
 		builder.AddProduct(REMOVE_ADS, ProductType.NonConsumable);
-		foreach (ClassIconSliderRemoveads icon in ClassIconSliderRemoveads.ArrIcons) {
+		ClassShopScroll shop = ClassShopScroll.ShopScroll;
+		foreach (ClassIconSliderRemoveads icon in shop.movePanelRemoveAds.GetComponentsInChildren<ClassIconSliderRemoveads>(true)) {
 			builder.AddProduct(icon.idProduct, ProductType.NonConsumable);
 		}
-		foreach (ClassIconSliderCoints icon in ClassIconSliderCoints.ArrIcons) {
+		foreach (ClassIconSliderCoints icon in shop.movePanelCoints.GetComponentsInChildren<ClassIconSliderCoints>(true)) {
 			builder.AddProduct(icon.idProduct, ProductType.Consumable);
 		}
 

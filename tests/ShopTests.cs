@@ -67,9 +67,10 @@ public class ShopTests {
 		return move == null ? null : move.GetComponent<ClassSliderYesNo>();
 	}
 
-	/// <summary>The Shop scene: three tab panels with their icons, the tab buttons and the scroll.</summary>
+	/// <summary>The Shop scene: the scroll, first in the scene, three tab panels with their icons and the tab buttons.</summary>
 	static Shop BuildShop() {
 		Make.Camera();
+		GameObject go = Make.Obj("shopScroll");
 		YesNoPrefab();
 		Shop s = new Shop();
 		s.connecting = Make.Text("connecting");
@@ -102,7 +103,6 @@ public class ShopTests {
 		noAds.butRestore = restore;
 		noAds.textFieldValueCost = Label(noAds.gameObject);
 
-		GameObject go = Make.Obj("shopScroll");
 		go.AddComponent<BoxCollider2D>().size = new Vector2(20, 10);
 		ClassShopScroll scroll = s.scroll = go.AddComponent<ClassShopScroll>();
 		scroll.movePanelCoints = s.coins;
@@ -243,8 +243,12 @@ public class ShopTests {
 	}
 
 	[Fact]
-	public void RemoveAdsIsBoughtOnlyWhenPaidAndThenStopsMenuAndInterlevelAds() {
-		Shop s = OpenShop(ClassLevelController.SHOP_NOADS);
+	public void RemoveAdsAndCoinPacksAreBoughtOnlyWhenPaidInAShopFirstOpenedOnTheWardrobeAndAdsThenStop() {
+		Shop s = OpenShop(ClassLevelController.SHOP_WARDROBE);
+		ClassCoins.Instance.setCoins(10);
+		Engine.Step(100);
+		// The other tabs' icons start only when their tab opens, yet the store knows their products.
+		s.scroll.clickRemoveAds();
 		Engine.Step(5);
 		GameObject tick = s.noAdsIcon.transform.Find("picGalIconWardrobe").gameObject;
 
@@ -257,7 +261,16 @@ public class ShopTests {
 		Assert.Equal(0, ClassIconSliderRemoveads.GetIsRemoveAdsWasBuy());
 		Assert.False(tick.activeSelf);
 
+		s.scroll.clickCoints();
+		Engine.Step(5);
+		Press(s.packs[1]);
+		Assert.Equal(10, ClassCoins.Instance.getCoins());
 		Engine.StorePays = true;
+		Press(s.packs[1]);
+		Assert.Equal(210, ClassCoins.Instance.getCoins());
+
+		s.scroll.clickRemoveAds();
+		Engine.Step(5);
 		Press(s.noAdsIcon);
 		Assert.Equal(1, PlayerPrefs.GetInt(ClassIconSliderRemoveads.NAME_REMOVEADS + ClassIconSliderRemoveads.IS_BUY));
 		Assert.True(tick.activeSelf);

@@ -65,8 +65,9 @@ namespace UnityEngine
 				fixedAccumulator -= FrameTime;
 				FixedStep();
 			}
+			// A script whose object an earlier Start has just deactivated starts when it is active again, as in Unity.
 			foreach (MonoBehaviour mb in Live())
-				if (!mb.started) { mb.started = true; Send(mb, "Start", null); }
+				if (!mb.started && mb.isActiveAndEnabled) { mb.started = true; Send(mb, "Start", null); }
 			MouseMessages();
 			foreach (MonoBehaviour mb in Live()) if (mb.started) Send(mb, "Update", null);
 			foreach (Invocation inv in invokes.Where(v => v.due <= Time.time + 1e-5f).OrderBy(v => v.due).ToList())

@@ -101,6 +101,11 @@ namespace UnityEngine
 			return c;
 		}
 		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive)
+		{
+			if (!includeInactive && !activeInHierarchy) return new T[0];
+			return components.OfType<T>().Concat(tr.children.SelectMany(c => c.gameObject.GetComponentsInChildren<T>(includeInactive))).ToArray();
+		}
 
 		public void SetActive(bool value)
 		{
