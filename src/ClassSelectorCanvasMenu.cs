@@ -55,6 +55,10 @@ public class ClassSelectorCanvasMenu : MonoBehaviour {
 		ClassLevelController.SHOP_WARDROBE ();
 	}
 
+	public void onClickRate(){
+		ClassLinks.ClickRate ();
+	}
+
 	public void clickMoregames(){
 		//прячме все кнопки и ждем
 		hideShowAllButtons(false);

@@ -263,14 +263,15 @@ public class MenuTests {
 		menu.onClickSocial();
 		Engine.Step(45);
 		ClassSliderSocial s = Live<ClassSliderSocial>();
+		ClassSelectorCanvasMenu map = new GameObject("canvas").AddComponent<ClassSelectorCanvasMenu>();
 		try {
 			string[] urls = Output(() => {
 				s.clickFacebook();
 				s.clickTwitter();
 				s.clickRenvivan();
-				ClassLinks.ClickRate();
+				map.onClickRate();
 				ClassFlags.IsKids = true;
-				ClassLinks.ClickRate();
+				map.onClickRate();
 			}, "OpenURL");
 			Assert.Equal(new[] { "OpenURL https://m.facebook.com/RenvivanGames/", "OpenURL https://mobile.twitter.com/RenvivanGames/",
 				"OpenURL https://studio.example/", "OpenURL https://play.google.com/store/apps/details?id=com.renvivan.dws2pb" }, urls);
