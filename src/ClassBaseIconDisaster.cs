@@ -330,7 +330,7 @@ public class ClassBaseIconDisaster : ClassBaseGameObject
 			if(++stepTimer>17) {
 				timeWork --;
 				//calculate display timer value
-				int res=Mathf.RoundToInt( (float)(10*timeWork/startTimer));
+				int res=Mathf.RoundToInt( (float)(10*timeWork)/startTimer);
 				textTimerW.text = res.ToString();
 				textTimerB.text = res.ToString();
 

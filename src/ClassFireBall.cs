@@ -64,7 +64,7 @@ public class ClassFireBall : ClassDestroyObjects
         // above the screen.
         lastPos = new Vector3(0, worldScreenSize.y * 1.5f, 0);
 
-        StartCoroutine(moveFirst());
+        StartCoroutine("moveFirst");
 
         // Callbacks added here must match the removals in destroy one for one, or a destroyed ball
         // keeps receiving notifications.
@@ -362,7 +362,7 @@ public class ClassFireBall : ClassDestroyObjects
     public void cancelFireBall() {
         isStartCancel = true;
         Destroy(GetComponent<CircleCollider2D>());
-        StopCoroutine(moveFirst());
+        StopCoroutine("moveFirst");
         StartCoroutine(cancel());
     }
 

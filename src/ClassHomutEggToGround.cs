@@ -30,6 +30,8 @@ public class ClassHomutEggToGround : MonoBehaviour {
                     gameObjEgg.GetComponent<Rigidbody2D>().isKinematic = false;
                     Destroy(this.gameObject); //убиваем отслеживатель защитника Гомута
                 }
+            } else {
+                timeLive = 0;
             }
             isGroundHere = false;
         }

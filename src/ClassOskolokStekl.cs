@@ -10,7 +10,7 @@ public class ClassOskolokStekl : ClassOskolok {
 
     public override void FixedUpdate() {
         // Removes the parent once it has no children left.
-        if (transform.parent.childCount == 0 && transform.parent != null) {
+        if (transform.parent != null && transform.parent.childCount == 0) {
             DestroyObject(((Transform)transform.parent).gameObject);
         }
     }

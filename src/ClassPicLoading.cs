@@ -18,6 +18,7 @@ public class ClassPicLoading : MonoBehaviour {
         countAnim = arrAnimGroza.Length;
         // The screen's top-right corner in world units.
         worldScreenSize = (Vector2)Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));
+        Invoke("startAnim", Random.Range(0.5f, 3.5f));
     }
 
     /// <summary>

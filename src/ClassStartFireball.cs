@@ -18,7 +18,11 @@ public class ClassStartFireball : ClassFingerStart
 
 	public override void iconUnselected(object sender)
 	{
-		base.transform.position = startPosition;
+		// As in iconSelected, a walk that never started leaves the hint where it is.
+		if (!startPosition.Equals(Vector2.zero))
+		{
+			base.transform.position = startPosition;
+		}
 		gameObject.SetActive(false);
 	}
 

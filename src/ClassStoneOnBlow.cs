@@ -17,13 +17,13 @@ public class ClassStoneOnBlow : ClassStone
 			// 10 per unit of offset.
 			float num = 5f * body.mass * kForce * koefImpFromBlow;
 			vv = new Vector2((vector.x - posBlow.x) * num, (vector.y - posBlow.y) * num);
-			StartCoroutine(startBlow());
+			StartCoroutine(startBlow(vv));
 		}
 	}
 
-	private IEnumerator startBlow()
+	private IEnumerator startBlow(Vector2 vv)
 	{
-		// The impulse is applied three physics ticks after the blow instead of at once.
+		// Each blow's own impulse is applied three physics ticks after it instead of at once.
 		yield return new WaitForFixedUpdate();
 		yield return new WaitForFixedUpdate();
 		yield return new WaitForFixedUpdate();

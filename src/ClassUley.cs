@@ -37,7 +37,7 @@ public class ClassUley : ClassBaseGameObject {
 		}
 		velocityUley = new Vector3(0, 5f, 0);
 		posEndUley = new Vector3 (0, worldScreenSize.y*0.7f, 0);
-		StartCoroutine(moveFirst());
+		StartCoroutine("moveFirst");
 	}
 
 	public override void removeFirstIfOutOfScreen(){//for bee
@@ -61,7 +61,7 @@ public class ClassUley : ClassBaseGameObject {
 	}
 
 	public void startBeesFlyToAim(object target){
-		StopCoroutine(moveFirst());
+		StopCoroutine("moveFirst");
 		foreach (GameObject child in arrBees){
 			if (child != null){
 				child.GetComponent<ClassBee>().startFlyToAim((GameObject)target);
@@ -70,7 +70,7 @@ public class ClassUley : ClassBaseGameObject {
 	}
 
 	public void startBeesFlyToHome(){
-		StopCoroutine(moveFirst());
+		StopCoroutine("moveFirst");
 		foreach (GameObject child in arrBees){
 			if (child != null){
 				child.GetComponent<ClassBee>().startFlyToHome();
@@ -80,7 +80,7 @@ public class ClassUley : ClassBaseGameObject {
 
 	public override void destroy(){
 		isDestroyed = true;
-		StopCoroutine(moveFirst());
+		StopCoroutine("moveFirst");
 		// Clearing the list makes any later fly-to-aim or fly-home call on this hive throw.
 		arrBees = null;
 		base.destroy();

@@ -163,12 +163,14 @@ public class TestMesh : MonoBehaviour {
 	}
 
 	void OnDestroy(){
-		// In the editor, DestroyImmediate is needed. In play mode, isStart is reset instead.
+		// In the editor, DestroyImmediate is needed. In play mode, isStart is reset and the line is
+		// destroyed at the end of the frame.
 		if (!Application.isPlaying) {
 			DestroyImmediate (lr);
 			DestroyImmediate (myLine);
 		} else {
 			isStart = false;
+			Destroy (myLine);
 		}
 
 	}
