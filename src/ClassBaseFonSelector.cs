@@ -44,7 +44,8 @@ public class ClassBaseFonSelector : MonoBehaviour
 	void hideAndRemovePic(){
 		if (isActive) {
 			componentImage.sprite = null;
-			// Clearing the sprite first lets the texture be freed.
+			picFon = null;
+			// Clearing the sprite and its reference first lets the texture be freed.
 			Resources.UnloadUnusedAssets();
 			isActive = false;
 		}

@@ -134,8 +134,7 @@ public class ClassBaseGameObject :ClassBaseObject {
 			yield return new WaitForSeconds(0.03f);
 		}
 		
-		// Calls endActionAlpha0, not endActionAlphaFrom0To.
-		endActionAlpha0();
+		endActionAlphaFrom0To();
 	}
 
 	public virtual  void  endActionAlphaFrom0To (){

@@ -81,6 +81,14 @@ public class ClassDymanit : ClassDestroyObjects {
 		}
 	}
 
+	/// <summary>
+	/// Fire lights the fuse, as a hit does, instead of exploding at once.
+	/// </summary>
+	public override void startDestroyFromFire (){
+		if(isAllowDestroyFromFire)
+			startTimer ();
+	}
+
 	public override void  onFireBlow (ClassBlowFire classObjfireBlow){
 		base.onFireBlow(classObjfireBlow);
 		

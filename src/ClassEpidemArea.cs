@@ -18,7 +18,7 @@ public class ClassEpidemArea : ClassBaseGameObject {
 		if(isStartHide == true)
 			return;
 
-		if(eggParentObjectClass.gameObject != null ) {
+		if(eggParentObjectClass != null ) {
 			Vector3 vPos = new Vector3(eggParentObjectClass.tSkelet.transform.position.x, eggParentObjectClass.tSkelet.transform.position.y, 6);
 			transform.position = vPos;
 		}else {

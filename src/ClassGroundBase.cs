@@ -40,14 +40,14 @@ public class ClassGroundBase : ClassStaticObjects {
 		float halfWidth = sizeBox.x/2;
 		float halfHeight = sizeBox.y/2;
 		Vector2 pos = transform.position;
-		// Seven points trace the whole rectangle and then its bottom edge a second time.
+		// Seven points trace the whole rectangle and then its right edge twice more.
 		Vector3[] point = new Vector3[7];
 		point[0] = new Vector3(pos.x+halfWidth, pos.y+halfHeight, 0);
 		point[1] = new Vector3(pos.x+halfWidth, pos.y-halfHeight, 0);
 		point[2] = new Vector3(pos.x-halfWidth, pos.y-halfHeight, 0);
 		point[3] = new Vector3(pos.x-halfWidth, pos.y+halfHeight, 0);
 
-		point[4] = new Vector3(pos.x-halfWidth, pos.y-halfHeight, 0);
+		point[4] = new Vector3(pos.x+halfWidth, pos.y+halfHeight, 0);
 		point[5] = new Vector3(pos.x+halfWidth, pos.y-halfHeight, 0);
 		point[6] = new Vector3(pos.x+halfWidth, pos.y+halfHeight, 0);
 

@@ -29,7 +29,9 @@ public class ClassIconBallDisaster : ClassBaseIconDisaster
 		ClassPicFon.PicFon.startFlash();
 		if(!isStarted) {
 			// The ball is created half a second later. createBall checks isActivate again, so
-			// deselecting within that delay spawns nothing.
+			// deselecting within that delay spawns nothing. A creation still pending from an earlier
+			// selection is cancelled, so only one ball comes.
+			CancelInvoke("createBall");
 			Invoke("createBall", 0.5f);
 		}
 	}

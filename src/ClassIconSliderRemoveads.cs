@@ -124,6 +124,12 @@ public class ClassIconSliderRemoveads : ClassIconButSliderShop
 		
 		imageBuy.SetActive(true);
 		
+		butFon.interactable = true;
+		
+		Color newColor = imageNoAds.GetComponent<CanvasRenderer>().GetComponent<Image>().color;
+		newColor.a = 1f; 
+		imageNoAds.GetComponent<CanvasRenderer>().GetComponent<Image>().color = newColor;
+		
 		isLocked = false;
 	}
 	
@@ -139,7 +145,7 @@ public class ClassIconSliderRemoveads : ClassIconButSliderShop
 		
 		imageBuy.SetActive(false);
 		
-		// Locking disables the button and half-fades the image; openIcon restores neither.
+		// Locking disables the button and half-fades the image; openIcon restores both.
 		butFon.interactable = false;
 		
 		Color newColor = imageNoAds.GetComponent<CanvasRenderer>().GetComponent<Image>().color;

@@ -351,7 +351,7 @@ public class ClassLevelController : ClassBaseGameObject {
 
     void disastersCountOver(object sender) {
         if (!isLiveBadEggsNo && !isGoodKilled) {
-            StartCoroutine(waitLevelLose());
+            StartCoroutine(nameof(waitLevelLose));
         }
     }
 

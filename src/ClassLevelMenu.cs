@@ -27,12 +27,10 @@ public class ClassLevelMenu : MonoBehaviour {
     }
     
     IEnumerator waitStart() {
-        // Waits one fixed step before looking up the timer and hiding buttons.
+        // Waits one fixed step before hiding the timer and buttons.
         yield return new WaitForFixedUpdate();
 
         m_Instance = this;
-
-        textTimerDisaster = m_Instance.transform.Find("Canvas").Find("timer").GetComponent<Text>();
 
         HideDisasterTimer();
 
@@ -69,6 +67,8 @@ public class ClassLevelMenu : MonoBehaviour {
     }
     void Awake() {
         m_Instance = this;
+        // Looked up here, so the static timer calls work before the first fixed step.
+        textTimerDisaster = transform.Find("Canvas").Find("timer").GetComponent<Text>();
     }
 
     public void onClickPause() {

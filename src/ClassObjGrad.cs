@@ -15,8 +15,8 @@ public class ClassObjGrad : MonoBehaviour {
         get {
             if (m_Instance == null) {
                 GameObject goPlane = (GameObject)Instantiate(Resources.Load("objOblGradd"));
+                // Instantiate has already run Awake, which sets m_Instance.
                 m_Instance = goPlane.GetComponent<ClassObjGrad>();
-                m_Instance.Awake();
             }
             return m_Instance;
         }

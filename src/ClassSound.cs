@@ -17,6 +17,7 @@ public class ClassSound : MonoBehaviour
 
     public AudioSource audioSours;
     private bool isDestroyAfterOver;
+    private bool isPaused;
 
 
 
@@ -138,12 +139,14 @@ public class ClassSound : MonoBehaviour
         if (audioSours.isPlaying)
         {
             audioSours.Pause();
+            isPaused = true;
         }
     }
 
     public void setContinue()
     {
         audioSours.UnPause();
+        isPaused = false;
     }
 
 
@@ -198,7 +201,8 @@ public class ClassSound : MonoBehaviour
     private void FixedUpdate()
     {
         //если удалиться после запуска и звук не успел отыграть то удаляем звук иначе много ресурсов будет использоваться 
-        if (isDestroyAfterOver && !audioSours.isPlaying)
+        // A paused sound also reports not playing, so it is kept until resumed.
+        if (isDestroyAfterOver && !audioSours.isPlaying && !isPaused)
         {
             DestroyObject(gameObject);
         }

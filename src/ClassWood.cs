@@ -80,8 +80,8 @@ public class ClassWood : ClassDestroyObjects {
 	public override void inWaterEnter() {
 		base.inWaterEnter();
 
-		// The flag lets water put the fire out once per piece, so repeated water entries do not
-		// start removeFire again while it is already fading.
+		// The flag keeps repeated water entries from starting removeFire again while it is
+		// already fading; lighting the piece again clears it.
 		if(isFireing && !isStartRemoveFireFromWater) {
 			isStartRemoveFireFromWater = true;
 			StopCoroutine("actionParticle");
@@ -102,6 +102,7 @@ public class ClassWood : ClassDestroyObjects {
 			print(gameObject+" ClassWood startDestroyFromFire isFireing="+isFireing);
 			fireCollider.enabled = true;
 			isFireing = true;
+			isStartRemoveFireFromWater = false;
 
 			startToBlack(0.2f, 0.01f);
 			soundShip.play(1f, false, true);
@@ -110,9 +111,12 @@ public class ClassWood : ClassDestroyObjects {
 			if(particle != null)
 			{
 				// Fire ramps up to its inspector rate plus 30, while smoke ramps only to its
-				// inspector rate; both start from zero so the flame grows in.
-				maxRate = particle.emission.rate.constant+ 30;
-				maxRateBlack = particleBlack.emission.rate.constant;
+				// inspector rate; both start from zero so the flame grows in. The targets are read
+				// at the first lighting only, since a fade leaves the rates below zero.
+				if(maxRate == 0) {
+					maxRate = particle.emission.rate.constant+ 30;
+					maxRateBlack = particleBlack.emission.rate.constant;
+				}
 
 				emissionModule.rate = new ParticleSystem.MinMaxCurve(0);
 				emissionModuleBlack.rate = new ParticleSystem.MinMaxCurve(0);

@@ -26,12 +26,13 @@ public class SimpleBallScript : MonoBehaviour {
 	private Material material;
 
 	/// <summary>
-	/// Grounded means a downward ray of three radii from the centre hits some collider. IsGrounded2
-	/// shows the last result.
+	/// Grounded means a downward ray, from just below the ball to three radii from the centre, hits
+	/// some collider; starting below keeps it off the ball's own collider. IsGrounded2 shows the
+	/// last result.
 	/// </summary>
 	private bool IsGrounded{
 		get{
-			RaycastHit2D hit = Physics2D.Raycast (myTransform.position, -Vector2.up, circle.radius*3);
+			RaycastHit2D hit = Physics2D.Raycast ((Vector2)myTransform.position - Vector2.up * circle.radius * 1.01f, -Vector2.up, circle.radius*1.99f);
 			IsGrounded2 = hit.collider != null;
 			return IsGrounded2;
 		}

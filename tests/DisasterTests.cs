@@ -203,7 +203,13 @@ public class DisasterTests {
 		With<ClassGroundBase>(ground, 4, 1, body: false);
 
 		Select(icon);
+		// Deselected and selected again before the ball comes: still one ball.
+		Mouse(icon.transform.position, true);
+		Mouse(icon.transform.position, false);
+		Mouse(icon.transform.position, true);
+		Mouse(icon.transform.position, false);
 		Engine.Step(50);
+		Assert.Single(All<ClassFireBall>());
 		GameObject clone = GameObject.Find("fireball(Clone)");
 		Assert.NotNull(clone);
 		Mouse(new Vector3(3, 0), true, 8);
@@ -399,6 +405,12 @@ public class DisasterTests {
 		Assert.True(icon == null);
 		Engine.Step(200);
 		Assert.Null(GameObject.Find("objOblGradd(Clone)"));
+
+		// On a low-end device the cloud comes half as large again, once.
+		ClassGameManager.Instance.isLowDevice = true;
+		float scale = ClassObjGrad.Instance.transform.localScale.x;
+		ClassGameManager.Instance.isLowDevice = false; // a plain object, which no reset renews
+		Assert.Equal(1.5f, scale, 3);
 	}
 
 	[Fact]
@@ -502,6 +514,19 @@ public class DisasterTests {
 		fire.AddComponent<ClassBlowFire>();
 		Engine.Touch(fire, other.gameObject);
 		Assert.Equal(2, All<ClassBlow>().Length);
+
+		// A flame lights the fuse, as a hit does.
+		ClassDymanit lit = Dynamite(blow);
+		GameObject flame = Obj("flame");
+		flame.AddComponent<CircleCollider2D>().isTrigger = true;
+		flame.AddComponent<ClassFire>().soundFire = Make.Clip();
+		Engine.Step();
+		Engine.Touch(flame, lit.gameObject);
+		Engine.Step(45);
+		Assert.Equal("3", lit.textTimer.text);
+		int blasts = All<ClassBlow>().Length;
+		Engine.Step(80);
+		Assert.Equal(blasts + 1, All<ClassBlow>().Length);
 	}
 
 	static ClassDymanit Dynamite(GameObject blow) {
@@ -543,6 +568,18 @@ public class DisasterTests {
 		Engine.Step(200);
 		Assert.True(wood == null);
 		Assert.True(wet != null);
+
+		// Out of the water a fire blast lights it again at its full rate, and water puts it out again.
+		Engine.Part(water, wet.gameObject);
+		GameObject blast = Obj("fireBlast");
+		blast.AddComponent<CircleCollider2D>().isTrigger = true;
+		blast.AddComponent<ClassBlowFire>();
+		Engine.Touch(blast, wet.gameObject);
+		Engine.Step(25);
+		Assert.True(wet.isFireing);
+		Assert.True(wet.particle.emission.rate.constant > 30);
+		Engine.Touch(water, wet.gameObject);
+		Assert.False(wet.isFireing);
 	}
 
 	[Fact]

@@ -244,6 +244,14 @@ public class ShopTests {
 
 	[Fact]
 	public void RemoveAdsAndCoinPacksAreBoughtOnlyWhenPaidInAShopFirstOpenedOnTheWardrobeAndAdsThenStop() {
+		// Opened on remove-ads, the icon is locked until the store connects, then open to taps.
+		Shop first = OpenShop(ClassLevelController.SHOP_NOADS);
+		Engine.Step();
+		Assert.False(first.noAdsIcon.butFon.interactable);
+		Engine.Step(10);
+		Assert.False(first.noAdsIcon.isLocked);
+		Assert.True(first.noAdsIcon.butFon.interactable);
+
 		Shop s = OpenShop(ClassLevelController.SHOP_WARDROBE);
 		ClassCoins.Instance.setCoins(10);
 		Engine.Step(100);
@@ -343,7 +351,9 @@ public class ShopTests {
 		complete.eggxellent.AddComponent<ClassEggcellent>();
 		complete.soundFanfar = complete.soundSliderStart = complete.soundSliderOver = Make.Clip();
 
-		ClassLevelMenu menu = new GameObject("levelMenu").AddComponent<ClassLevelMenu>();
+		GameObject hud = new GameObject("levelMenu");
+		Make.Obj("timer", Make.Obj("Canvas", hud)).AddComponent<Text>();
+		ClassLevelMenu menu = hud.AddComponent<ClassLevelMenu>();
 		menu.enabled = false;
 		menu.textLevel = Label(menu.gameObject);
 		menu.textLevelBlack = Label(menu.gameObject);
