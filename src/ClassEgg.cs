@@ -3,5 +3,5 @@ using UnityEngine;
 /// <summary>
 /// Adds nothing to EggEpidem.
 /// </summary>
-public class ClassСс : EggEpidem {
+public class ClassEgg : EggEpidem {
 }
