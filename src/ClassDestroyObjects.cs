@@ -77,7 +77,7 @@ public class ClassDestroyObjects : ClassDynamicObjects {
 			{
 				if(collider2D.sharedMaterial!=null)
 				{
-					PhysicsMaterial2D mat2 = Instantiate(collider2D.sharedMaterial) as PhysicsMaterial2D;
+					PhysicsMaterial2D mat2 = Instantiate(collider2D.sharedMaterial);
 					
 					if(ownFriction>0)
 						mat2.friction = ownFriction;
@@ -174,7 +174,7 @@ public class ClassDestroyObjects : ClassDynamicObjects {
 		
 		if(blow!=null)
 		{
-			GameObject blowItem=Instantiate(blow,transform.position,Quaternion.identity) as GameObject;
+			GameObject blowItem=Instantiate(blow,transform.position,Quaternion.identity);
 			// The explosion receives its origin, force and radius; every blow prefab must carry a
 			// ClassBlow component.
 			blowItem.GetComponent<ClassBlow>().parentObj=this.gameObject;
@@ -325,7 +325,7 @@ public class ClassDestroyObjects : ClassDynamicObjects {
 		{
 			Quaternion quat=transform.rotation;
 			
-			GameObject oskolkiObj = Instantiate(oskolki,transform.position,quat)as GameObject;
+			GameObject oskolkiObj = Instantiate(oskolki,transform.position,quat);
 			oskolkiObj.transform.localScale=transform.localScale;
 
             ClassOskolkiMasloAll oskolkiScript = oskolkiObj.GetComponent<ClassOskolkiMasloAll>();

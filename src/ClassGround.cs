@@ -31,7 +31,7 @@ public class ClassGround : ClassGroundRazlom {
 		}
 		// Any destructible object touching the ground breaks into fragments unless the trigger is
 		// switched off.
-		var destroyObject = (ClassDestroyObjects)other.gameObject.GetComponent<ClassDestroyObjects>();
+		var destroyObject = other.gameObject.GetComponent<ClassDestroyObjects>();
 		if (destroyObject != null){
 			destroyObject.createOskoloks();
 		}

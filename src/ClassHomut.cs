@@ -69,8 +69,8 @@ public class ClassHomut : ClassBaseGameObject {
 				joint.connectedBody = body1;
 				// Both anchors are this clamp's position in each body's local space, so the bodies
 				// stay joined in their current relative pose.
-				Vector2 localPosition1 = (Vector2)body1.gameObject.transform.InverseTransformPoint (this.transform.position);
-				Vector2 localPosition2 = (Vector2)body2.gameObject.transform.InverseTransformPoint (this.transform.position);
+				Vector2 localPosition1 = body1.gameObject.transform.InverseTransformPoint (this.transform.position);
+				Vector2 localPosition2 = body2.gameObject.transform.InverseTransformPoint (this.transform.position);
 				joint.anchor = localPosition2;
 				joint.connectedAnchor = localPosition1;
 

@@ -59,8 +59,8 @@ public class ClassHomutEgg : ClassBaseGameObject {
 				joint = eggBody.gameObject.AddComponent<FixedJoint2D> (); //создаём фиксированную связь естественно на яйце
 				joint.autoConfigureConnectedAnchor = false;
 				joint.connectedBody = otherBody;
-				Vector2 localPosition1 = (Vector2)eggBody.gameObject.transform.InverseTransformPoint (this.transform.position);
-				Vector2 localPosition2 = (Vector2)otherBody.gameObject.transform.InverseTransformPoint (this.transform.position);
+				Vector2 localPosition1 = eggBody.gameObject.transform.InverseTransformPoint (this.transform.position);
+				Vector2 localPosition2 = otherBody.gameObject.transform.InverseTransformPoint (this.transform.position);
 				joint.anchor = localPosition1;
 				joint.connectedAnchor = localPosition2;
 

@@ -39,7 +39,7 @@ public class ClassIconBallDisaster : ClassBaseIconDisaster
 	private void createBall() {
 		if(isActivate) {
 			// The ball spawns at the horizontal centre, three quarters of worldScreenSize.y up.
-			GameObject clone = (GameObject) GameObject.Instantiate(fireball, new Vector3(0, worldScreenSize.y*0.75f, 0), Quaternion.identity); 
+			GameObject clone = GameObject.Instantiate(fireball, new Vector3(0, worldScreenSize.y*0.75f, 0), Quaternion.identity); 
 			curBall=clone.GetComponent<ClassFireBall>();
 			curBall.kForce*=kForce;
 			curBall.kRadiusBlow*=kRadiusBlow;

@@ -59,7 +59,7 @@ public class ClassIconBeeDisaster : ClassBaseIconDisaster {
 		
 		// Spawn at x = 0 at the top edge of the screen in world units.
 		Vector3 pos = new Vector3(0, worldScreenSize.y, 0);
-		curUley = (GameObject)Instantiate(uley, pos, Quaternion.identity);
+		curUley = Instantiate(uley, pos, Quaternion.identity);
 		curUley.GetComponent<ClassUley>().otskokBee = otskokBee;
 		curUley.GetComponent<ClassUley>().k_Forse = k_Forse;
 		curUley.GetComponent<ClassUley>().isOskConnected = isOskConnected;

@@ -32,7 +32,7 @@ public class ClassIconWaterDisaster : ClassBaseIconDisaster {
 		base.setActivate();
 		
 		Vector3 waterLinePos = new Vector3(0, -0.1f, 0);
-		cloneWaterLine = (GameObject)Instantiate(waterLine, waterLinePos, Quaternion.identity);
+		cloneWaterLine = Instantiate(waterLine, waterLinePos, Quaternion.identity);
 		
 		// Listen for a release first so the press that activated the icon does not also start the
 		// flood.
@@ -77,7 +77,7 @@ public class ClassIconWaterDisaster : ClassBaseIconDisaster {
 		// The line is replaced by the rising water.
 		cloneWaterLine = null;
 		
-		cloneWater = (GameObject)Instantiate(water, new Vector3(0, 0, 0), Quaternion.identity);
+		cloneWater = Instantiate(water, new Vector3(0, 0, 0), Quaternion.identity);
 		isStartWater = true;
 		
 		NotificationCenter.getI.removeCallback(ClassLevelController.EVENT_MOUSE_UP, startListenerMouseDownToStartDisaster);

@@ -67,8 +67,8 @@ public class ClassJoint : ClassBaseGameObject {
 				joint.connectedBody = body1;
 				// The anchors are the same world point in each body's local space, so the pivot
 				// starts where this object is.
-				Vector2 localPosition1 = (Vector2)body1.gameObject.transform.InverseTransformPoint (this.transform.position);
-				Vector2 localPosition2 = (Vector2)body2.gameObject.transform.InverseTransformPoint (this.transform.position);
+				Vector2 localPosition1 = body1.gameObject.transform.InverseTransformPoint (this.transform.position);
+				Vector2 localPosition2 = body2.gameObject.transform.InverseTransformPoint (this.transform.position);
 				joint.anchor = localPosition2;
 				joint.connectedAnchor = localPosition1;
 

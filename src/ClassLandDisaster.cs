@@ -32,7 +32,7 @@ public class ClassLandDisaster : ClassBaseIconDisaster {
 	public override void setActivate() {
 		base.setActivate();
 		
-		cloneNozh = (GameObject)Instantiate(nozh, transform.position, transform.rotation);
+		cloneNozh = Instantiate(nozh, transform.position, transform.rotation);
 		// The blade stays hidden until the pointer is over ground.
 		hideNozh();
 

@@ -29,7 +29,7 @@ public class ClassMaslo : ClassDestroyObjects {
 		
 		base.createOskoloks();
 
-		GameObject fireObj= Instantiate(fire,transform.position,Quaternion.identity) as GameObject;
+		GameObject fireObj= Instantiate(fire,transform.position,Quaternion.identity);
 
 		BoxCollider2D fireCollide = GetComponent<BoxCollider2D>();
 

@@ -50,7 +50,7 @@ public class ClassMath : MonoBehaviour {
         if (distance == 0) {
             pointResult = start;
         } else {
-            float dist = (float)Mathf.Sqrt((start.x - end.x) * (start.x - end.x)
+            float dist = Mathf.Sqrt((start.x - end.x) * (start.x - end.x)
                     + (start.y - end.y) * (start.y - end.y));
             if (dist == 0) {
                 pointResult = start;

@@ -78,8 +78,8 @@ public class ClassOskolok : ClassDynamicObjects {
         isLive = false;
 
         
-        if (((Transform)transform.parent).gameObject != null) {
-            Destroy(((Transform)transform.parent).gameObject);
+        if (transform.parent.gameObject != null) {
+            Destroy(transform.parent.gameObject);
         }
     }
 }

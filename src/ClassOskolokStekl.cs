@@ -11,7 +11,7 @@ public class ClassOskolokStekl : ClassOskolok {
     public override void FixedUpdate() {
         // Removes the parent once it has no children left.
         if (transform.parent != null && transform.parent.childCount == 0) {
-            DestroyObject(((Transform)transform.parent).gameObject);
+            DestroyObject(transform.parent.gameObject);
         }
     }
 }

@@ -43,8 +43,8 @@ public class ClassPicFon : MonoBehaviour
     //Awake
     private void Awake()
     {
-        fon = ((Component)GetComponent<CanvasRenderer>()).GetComponent<Image>();
-        string bufName = ((Texture)fon.mainTexture).name;
+        fon = GetComponent<CanvasRenderer>().GetComponent<Image>();
+        string bufName = fon.mainTexture.name;
         // Loads the device-specific version of the sprite that was set in the scene, found by its
         // texture name.
         print("ClassBaseSelectorFon ClassGameManager.Instance.isLowDevice=" + ClassGameManager.Instance.isLowDevice+"  Screen.width="+Screen.width + "  Screen.height="+ Screen.height);
@@ -164,7 +164,7 @@ public class ClassPicFon : MonoBehaviour
             numFon = 2;
 
         }
-        ((Component)((Component)this).GetComponent<CanvasRenderer>()).GetComponent<Image>().sprite = Resources.Load<Sprite>("FonsLevel/levelFon" + numFon);
+        GetComponent<CanvasRenderer>().GetComponent<Image>().sprite = Resources.Load<Sprite>("FonsLevel/levelFon" + numFon);
     }
 
 

@@ -8,8 +8,8 @@ public class ClassPicLoading : MonoBehaviour {
 
     void Awake()
     {
-        Image fon = ((Component)GetComponent<CanvasRenderer>()).GetComponent<Image>();
-        string bufName = ((Texture)fon.mainTexture).name;
+        Image fon = GetComponent<CanvasRenderer>().GetComponent<Image>();
+        string bufName = fon.mainTexture.name;
         fon.sprite = Resources.Load<Sprite>(ClassGameManager.Instance.getRealNameImageForDevice(bufName));
     }
 
@@ -17,7 +17,7 @@ public class ClassPicLoading : MonoBehaviour {
     void Start () {
         countAnim = arrAnimGroza.Length;
         // The screen's top-right corner in world units.
-        worldScreenSize = (Vector2)Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));
+        worldScreenSize = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));
         Invoke("startAnim", Random.Range(0.5f, 3.5f));
     }
 

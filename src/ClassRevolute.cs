@@ -20,7 +20,7 @@ public class ClassRevolute : ClassBaseGameObject {
 			joint.autoConfigureConnectedAnchor = false; 
 			joint.connectedBody = body2;
 			joint.anchor = new Vector2 (0F, 0F); 
-			Vector2 localPosition2 = (Vector2)other.gameObject.transform.InverseTransformPoint (this.transform.position);
+			Vector2 localPosition2 = other.gameObject.transform.InverseTransformPoint (this.transform.position);
 			joint.connectedAnchor = localPosition2;
 
 			body2.isKinematic = false;

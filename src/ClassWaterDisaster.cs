@@ -86,14 +86,14 @@ public class ClassWaterDisaster : ClassBaseGameObject {
 	}
 
 	void OnTriggerEnter2D(Collider2D other){
-		ClassBaseGameObject gObj = (ClassBaseGameObject)other.gameObject.GetComponent<ClassBaseGameObject>();
+		ClassBaseGameObject gObj = other.gameObject.GetComponent<ClassBaseGameObject>();
 		if (gObj != null){
 			gObj.inWaterEnter();
 		}
 	}
 
 	void OnTriggerExit2D(Collider2D other){
-		ClassBaseGameObject gObj = (ClassBaseGameObject)other.gameObject.GetComponent<ClassBaseGameObject>();
+		ClassBaseGameObject gObj = other.gameObject.GetComponent<ClassBaseGameObject>();
 		if (gObj != null){
 			gObj.inWaterExit();
 		}

@@ -40,9 +40,9 @@ public class ClassWindDisaster : ClassBaseIconDisaster {
 
 		Vector3 positionLeft = new Vector3(-worldScreenSize.x/2, 0, 0);
 		Vector3 positionRight = new Vector3(worldScreenSize.x/2, 0, 0);
-		this.clonLeftStrelka = (GameObject)Instantiate(strelkaWind, positionLeft, Quaternion.identity);
+		this.clonLeftStrelka = Instantiate(strelkaWind, positionLeft, Quaternion.identity);
 		this.clonLeftStrelka.GetComponent<ClassStrelkaWind> ().isShowHint = this.isShowHintLeft;
-		this.clonRightStrelka = (GameObject)Instantiate(strelkaWind, positionRight, Quaternion.identity);
+		this.clonRightStrelka = Instantiate(strelkaWind, positionRight, Quaternion.identity);
 		this.clonRightStrelka.GetComponent<ClassStrelkaWind> ().isShowHint = this.isShowHintRight;
 		this.clonRightStrelka.transform.localScale = new Vector3 (-1, 1, 0);
 
@@ -112,7 +112,7 @@ public class ClassWindDisaster : ClassBaseIconDisaster {
 					float positionY = Random.Range (-worldScreenSize.y, worldScreenSize.y);
 
 					Vector3 position = new Vector3(positionX, positionY, this.transform.position.z);
-					GameObject clon = (GameObject)Instantiate(objVetrinka, position, Quaternion.identity);
+					GameObject clon = Instantiate(objVetrinka, position, Quaternion.identity);
 					clon.transform.localScale = new Vector3(-ClassIconController.coursVeter*1.5f, clon.transform.localScale.y*1.5f, clon.transform.localScale.z*1.5f);
 				}
 			}

@@ -31,7 +31,7 @@ public class EggEpidem : ClassEggAnimation
 		if(isExistsDistanceArea) return;
 		//show epidem area
 		if(!isEpidemAction && cloneDistanceEpidem==null) {
-			cloneDistanceEpidem = (GameObject)GameObject.Instantiate(distanceEpidem, tSkelet.transform.position, Quaternion.identity);
+			cloneDistanceEpidem = GameObject.Instantiate(distanceEpidem, tSkelet.transform.position, Quaternion.identity);
 			isExistsDistanceArea = true;
 		}
 	}
@@ -55,7 +55,7 @@ public class EggEpidem : ClassEggAnimation
 		// The distance circle has to go before isEpidemAction is set, because removeAreaDist does
 		// nothing once an epidemic is active.
 		removeAreaDist();
-		cloneAreaEpidem = (GameObject)GameObject.Instantiate(areaEpidem, transform.position, Quaternion.identity);
+		cloneAreaEpidem = GameObject.Instantiate(areaEpidem, transform.position, Quaternion.identity);
 		cloneAreaEpidem.GetComponent<ClassEpidemArea>().eggParentObjectClass = this;
 		isEpidemAction=true;
 		isInEpidemArea=true;
