@@ -42,8 +42,8 @@ public class ClassBaseTempGroundTectonic : ClassBaseGameObject
         // Stops half a dash before the right edge so no dash runs past the corner.
         while (posIndex < sRightTop.x - delt)
         {
-            GameObject copyShtrih = Instantiate(shtrih, new Vector2(posIndex, sLeftTop.y), Quaternion.identity, gameObject.transform);
-            GameObject copyShtrih1 = Instantiate(shtrih, new Vector2(posIndex, sLeftBottom.y), Quaternion.identity, gameObject.transform);
+            Instantiate(shtrih, new Vector2(posIndex, sLeftTop.y), Quaternion.identity, gameObject.transform);
+            Instantiate(shtrih, new Vector2(posIndex, sLeftBottom.y), Quaternion.identity, gameObject.transform);
             posIndex += widthShtrih + delt;
         }
 
@@ -56,8 +56,8 @@ public class ClassBaseTempGroundTectonic : ClassBaseGameObject
         // Vertical sides use the same spacing, rotated 90 degrees, top to bottom.
         while (posIndex > sLeftBottom.y + delt )
         {
-            GameObject copyShtrihLeft = Instantiate(shtrih, new Vector2(sLeftTop.x, posIndex), Quaternion.Euler(0, 0, 90), gameObject.transform);
-            GameObject copyShtrihRight = Instantiate(shtrih, new Vector2(sRightTop.x, posIndex), Quaternion.Euler(0, 0, 90), gameObject.transform);
+            Instantiate(shtrih, new Vector2(sLeftTop.x, posIndex), Quaternion.Euler(0, 0, 90), gameObject.transform);
+            Instantiate(shtrih, new Vector2(sRightTop.x, posIndex), Quaternion.Euler(0, 0, 90), gameObject.transform);
             posIndex -= widthShtrih + delt;
         }
         GameObject copyShtrihLeftTop = Instantiate(shtrih, new Vector2(sLeftBottom.x, sLeftBottom.y+ delt * 0.25f), Quaternion.Euler(0, 0, 90), gameObject.transform);

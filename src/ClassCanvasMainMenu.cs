@@ -67,10 +67,8 @@ public class ClassCanvasMainMenu : MonoBehaviour {
         if (achievements == null) {
             return;
         }
-        int counter = 1;
         foreach (IAchievement ia in achievements) {
-            ClassAchi achi = ClassAchievements.GetLocalAchiByID(ia.id,textDebug);
-            counter++;
+            ClassAchievements.GetLocalAchiByID(ia.id,textDebug);
         }
     }
 
@@ -90,12 +88,12 @@ public class ClassCanvasMainMenu : MonoBehaviour {
     public void onClickSettings() {
         print("onClickSettings");
         // Resources.Load needs the prefab under a Resources folder. The instance is not kept.
-        GameObject ss = (GameObject)Instantiate(Resources.Load("sliderSettings"));
+        Instantiate(Resources.Load("sliderSettings"));
     }
 
     public void onClickSocial() {
         print("onClickSocial");
-        GameObject ss = (GameObject)Instantiate(Resources.Load("sliderSocial"));
+        Instantiate(Resources.Load("sliderSocial"));
     }
 
     public void onClickAchievements() {

@@ -323,9 +323,7 @@ public class ClassDestroyObjects : ClassDynamicObjects {
 		
 		if (oskolki != null)
 		{
-			Quaternion quat=transform.rotation;
-			
-			GameObject oskolkiObj = Instantiate(oskolki,transform.position,quat);
+			GameObject oskolkiObj = Instantiate(oskolki,transform.position,transform.rotation);
 			oskolkiObj.transform.localScale=transform.localScale;
 
             ClassOskolkiMasloAll oskolkiScript = oskolkiObj.GetComponent<ClassOskolkiMasloAll>();
@@ -360,9 +358,7 @@ public class ClassDestroyObjects : ClassDynamicObjects {
 
 	public virtual  float  getForceCollideObject ( Collision2D  collision){
 		// The force is the squared relative speed times 10; for example a speed of 2 gives 40.
-		float forceImpuls=collision.relativeVelocity.sqrMagnitude*10f;
-
-		return forceImpuls;
+		return collision.relativeVelocity.sqrMagnitude*10f;
 	}
 
 	public virtual Vector2 getImpForOskoloks()

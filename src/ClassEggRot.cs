@@ -27,8 +27,6 @@ public class ClassEggRot : ClassPartEgg
 	{
 		if (isFixedFrame) return;
 
-		int tmp = numFrame;
-
 		if (numFrame == 6 || numFrame == 11 || numFrame == 16 || numFrame == 21 || numFrame == 26) 
 		{
 			numFrame = 1; 

@@ -278,13 +278,13 @@ public class ClassFireBall : ClassDestroyObjects
 
 
             foreach (Vector3 pos in arrPoints) {
-                GameObject obj = Instantiate(prefabTrass, pos, Quaternion.identity, transform.parent);
+                Instantiate(prefabTrass, pos, Quaternion.identity, transform.parent);
             }
 
             lastPos = transform.position;
         }
         else {
-            GameObject obj = Instantiate(prefabTrass, transform.position, Quaternion.identity, transform.parent);
+            Instantiate(prefabTrass, transform.position, Quaternion.identity, transform.parent);
         }
     }
 

@@ -63,7 +63,7 @@ public class ClassFireDisasterIcon : ClassBaseIconDisaster {
 
     private void startFire(Vector3 pos) {
         // Spawns 2.5 screen heights up so the meteor falls in from off screen.
-        GameObject objFirstFire = Instantiate(flyingFire, new Vector3(pos.x, worldScreenSize.y * 2.5f, 0), Quaternion.identity);
+        Instantiate(flyingFire, new Vector3(pos.x, worldScreenSize.y * 2.5f, 0), Quaternion.identity);
 
         removeListeners();
         setStartDisaster(false);

@@ -119,7 +119,7 @@ public class ClassFlyingFire : ClassDynamicObjects {
     private void makeBlow() {
         isStartBlow = true;
 
-        GameObject obj = Instantiate(fireBlow, transform.position, Quaternion.identity);
+        Instantiate(fireBlow, transform.position, Quaternion.identity);
         // Removing the body and collider freezes the meteor where it hit.
         Destroy(body);
         Destroy(GetComponent<CircleCollider2D>());

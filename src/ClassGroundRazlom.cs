@@ -57,7 +57,6 @@ public class ClassGroundRazlom : ClassGroundSeisma {
 
 		float widthRect = (rightX - leftX);
 		float heightRect = spriteRender.bounds.extents.y*2*scaleKoord;
-		float posCenterX = leftX + (widthRect/2);
 
 		Vector3 localScale = transform.localScale;
 		BoxCollider2D box = GetComponent<BoxCollider2D>();
@@ -108,7 +107,6 @@ public class ClassGroundRazlom : ClassGroundSeisma {
 	}
 
 	void makeNew2Grounds(){
-		GameObject nozh = ClassLandDisaster.cloneNozh;
 		float deltaR = createNewPartGround_ByScale(transform.position.x-groundHalfWidth, refForNewGround2, render.material.color, deltaRectTextureX);
 		// The right piece's texture offset is the left piece's width plus the knife width, so the
 		// texture runs on past the gap.

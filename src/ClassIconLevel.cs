@@ -101,8 +101,6 @@ public class ClassIconLevel : ClassBaseGameObject
 
 			// Runs after setPassed so a passed level can be shown closed again.
 			testSkipLevel();
-
-			int score = PlayerPrefs.GetInt(ScoreLevel + numLevel);
 		} 
 		else
 		{

@@ -327,7 +327,6 @@ public class ClassLevelController : ClassBaseGameObject {
             ClassScores.SaveCurScores(NumLevel);
         }
 
-        int gamePassed = PlayerPrefs.GetInt(GamePassed);
         int numNextLevel = NumLevel + 1;
         int opened = PlayerPrefs.GetInt(ClassIconLevel.OpenLevel + numNextLevel);
 

@@ -76,7 +76,7 @@ public class ClassLevelMenu : MonoBehaviour {
     }
 
     public static void ShowSliderPause() {
-        var slider = ((GameObject)Instantiate(Resources.Load("sliderPause")));
+        Instantiate(Resources.Load("sliderPause"));
     }
 
     public void showSliderCompleteLevel() {
@@ -85,7 +85,7 @@ public class ClassLevelMenu : MonoBehaviour {
 
     IEnumerator waitShowSliderCompleteLevel() {
         yield return new WaitForFixedUpdate();
-        var slider = ((GameObject)Instantiate(Resources.Load("sliderCompleteLevel")));
+        Instantiate(Resources.Load("sliderCompleteLevel"));
     }
  
 

@@ -191,11 +191,10 @@ public class ClassLinks {
         if (Application.platform == RuntimePlatform.IPhonePlayer) {
             os = IOS;
         }
-        string statName = what;
         var data = new System.Collections.Generic.Dictionary<string, object>() {
                 { where, os },
             };
-        UnityEngine.Analytics.Analytics.CustomEvent(statName, data);
+        UnityEngine.Analytics.Analytics.CustomEvent(what, data);
     }
 
 

@@ -34,7 +34,6 @@ public class ClassMaslo : ClassDestroyObjects {
 		BoxCollider2D fireCollide = GetComponent<BoxCollider2D>();
 
 		float yPrek;
-		float xPrek=transform.position.x;
 
 		Vector3 fireV;
 

@@ -13,7 +13,7 @@ public class ClassMoreGames : ClassBaseButton {
         // The static keeps the origin screen so the slider loaded next can read it.
         FROM_WHERE = fromWhereForSlider;
         ClassLinks.SendStatistic(ClassLinks.CLICK_MOREGAMES, fromWhere);
-        GameObject sliderPromo = (GameObject)Instantiate(Resources.Load("sliderPromo"));
+        Instantiate(Resources.Load("sliderPromo"));
     }
 
 

@@ -29,9 +29,7 @@ public class ClassMovePanelButtonMenu : ClassBasePartStory {
         float heightScreenInMath = this.GetComponent<RectTransform>().rect.size.y / 100f;
 
         float showYPos = -worldScreenSize.y - heightScreenInMath * 2f;//за слайдером в мат координатах!
-        Vector3 retP = new Vector3(transform.position.x, showYPos, transform.position.z);
-
-        return retP;
+        return new Vector3(transform.position.x, showYPos, transform.position.z);
     }
 
 

@@ -43,7 +43,6 @@ public class ClassNameDisasterSlider : MonoBehaviour {
 
         // Sets a fixed font size of 60 on these devices.
         if (ClassFlags.IsXiaomi) {
-            float size = textDisaster.fontSize * 1.7f;
             textDisaster.fontSize = 60;
         }
         
@@ -58,9 +57,6 @@ public class ClassNameDisasterSlider : MonoBehaviour {
             ttt.x += x2 ;
             textDisaster.GetComponent<Transform>().position = ttt;
 
-            Vector3 ttt2 = startPosText2;
-            ttt2.x += x2;
-            
         }
 
 

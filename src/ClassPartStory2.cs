@@ -8,7 +8,6 @@ public class ClassPartStory2 : ClassBasePartStory {
 		// The start point sits above the top edge by 1.2 of the part's height, so the part begins
 		// fully hidden.
 		float pY=worldScreenSize.y+selfHeight * 1.2f;
-		Vector3 res=new Vector3 (transform.position.x,pY,transform.position.z);
-		return res;
+		return new Vector3 (transform.position.x,pY,transform.position.z);
 	}
 }

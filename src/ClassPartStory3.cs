@@ -13,7 +13,6 @@ public class ClassPartStory3 : ClassBasePartStory {
 		float selfWeight=GetComponent<RectTransform>().rect.size.x/100;
 		// The start point sits past the right edge by 1.2 of the part's width.
 		float pX=worldScreenSize.x+selfWeight * 1.2f;
-		Vector3 res=new Vector3 (pX,transform.position.y,transform.position.z);
-		return res;
+		return new Vector3 (pX,transform.position.y,transform.position.z);
 	}
 }

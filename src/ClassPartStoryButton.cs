@@ -38,8 +38,7 @@ public class ClassPartStoryButton : ClassBasePartStory {
     {
         selfHeight = GetComponent<RectTransform>().rect.size.y/100;
         float pY = worldScreenSize.y + selfHeight * 1.2f;
-        Vector3 res = new Vector3(transform.position.x, pY, transform.position.z);
-        return res;
+        return new Vector3(transform.position.x, pY, transform.position.z);
     }
 
     public override void stopedInHome()

@@ -9,15 +9,14 @@ public class ClassScoresInterLevel : ClassBaseButton
     public override void Start()
     {
         base.Start();
-        int n = ClassScores.GetScores(ClassLevelController.NumLevel);
+        int scores = ClassScores.GetScores(ClassLevelController.NumLevel);
         // With no score for this level, the label hides itself.
-        if (n < 1)
+        if (scores < 1)
         {
             gameObject.SetActive(false);
             return;
         }
-        string bufStr = string.Empty + n;
-        fieldScores.text = string.Empty + bufStr;
+        fieldScores.text = string.Empty + scores;
     }
 
     public override void OnPointerClick(PointerEventData eventData)

@@ -21,7 +21,6 @@ public class ClassSliderCompleteLevel : ClassSliderPause {
 		} 
 
 
-		int maxScore = PlayerPrefs.GetInt (ClassIconLevel.MaxScoreLevel + ClassLevelController.NumLevel, 0);
     }
 
 

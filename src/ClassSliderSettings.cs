@@ -107,7 +107,7 @@ public class ClassSliderSettings : ClassBaseMenuSlider {
 
 	public void onClickClearProgress() {
 
-		GameObject newObject = (GameObject) Instantiate (Resources.Load("sliderClearProgress"));
+		Instantiate (Resources.Load("sliderClearProgress"));
 	}
 
 

@@ -47,8 +47,7 @@ public class ClassStartFireball : ClassFingerStart
 	private IEnumerator actionMoveToPoints()
 	{
 		float dist = float.MaxValue;
-		Vector2[] array = arrPointsMove;
-		foreach (Vector2 curPoint in array)
+		foreach (Vector2 curPoint in arrPointsMove)
 		{
 			// Stops once within one step, so a point is never overshot; dist is reset below so the
 			// next point starts a fresh approach.

@@ -59,17 +59,16 @@ public class ClassStatistic : MonoBehaviour
 		SendStatistic(CLICK_PANCHO, INTER_LEVEL);
 	}
 
-	private static void SendStatistic(string first, string second)
+	private static void SendStatistic(string what, string where)
 	{
 		// Every platform other than iPhone is reported as ANDROID, including the editor.
-		string value = ANDROID;
+		string os = ANDROID;
 		if (Application.platform == RuntimePlatform.IPhonePlayer)
 		{
-			value = IOS;
+			os = IOS;
 		}
-		string eventName = first;
 		Dictionary<string, object> dictionary = new Dictionary<string, object>();
-		dictionary.Add(second, value);
-		Analytics.CustomEvent(eventName, dictionary);
+		dictionary.Add(where, os);
+		Analytics.CustomEvent(what, dictionary);
 	}
 }

@@ -64,8 +64,7 @@ public class ClassTectonicDisaster : ClassBaseIconDisaster
 		spriteRenderer.sortingLayerName = "areaGround";
 		// Drawn above the ground in its layer and at 0.6 alpha, so it reads as a preview.
 		spriteRenderer.sortingOrder = 100;
-		Material material = Resources.Load("Comic Sans MS", typeof(Material)) as Material;
-		spriteRenderer.material = material;
+		spriteRenderer.material = Resources.Load("Comic Sans MS", typeof(Material)) as Material;
 		Color color = spriteRenderer.material.color;
 		color.a = 0.6f;
 		spriteRenderer.material.color = color;

@@ -469,7 +469,6 @@ public class Egg : EggEpidem {
 		if(isOscolokWithSliz) {
 			GameObject sliz = Instantiate(eggSliz);
 			float yyyy = sliz.GetComponent<SpriteRenderer>().bounds.extents.y;
-			float yy = render.bounds.extents.y;
 			float y =transform.position.y - yyyy/1.5f;
 			sliz.transform.position = new Vector3(transform.position.x, y, 0f);
 			sliz.transform.localScale = new Vector3(1.2f, 1.2f, 0f);
