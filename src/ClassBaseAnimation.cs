@@ -12,11 +12,11 @@ public class ClassBaseAnimation : ClassBaseObject {
     }
 
     public void gotoAndStop(string nameAnim, int numFrame) {
-        float framePerSec = getAnimLengh(nameAnim);
-        // The result of getAnimLengh is the clip's frame count, not a rate. Example: a 2 s clip
+        float frameCount = getAnimLengh(nameAnim);
+        // The result of getAnimLengh is the clip's frame count. Example: a 2 s clip
         // gives 120 frames, so frame 61 gives (1/120)*60 = 0.5 normalized time. Frame 1, or an
         // unknown clip name (0 frames), gives 0.
-        float animeTime = framePerSec > 0 ? (1.0f / framePerSec) * (numFrame-1) : 0;
+        float animeTime = frameCount > 0 ? (1.0f / frameCount) * (numFrame-1) : 0;
         // Rounds up to the next thousandth, e.g. 0.4991 becomes 0.5.
         animeTime = (float)(System.Math.Ceiling(animeTime * 1000.0f) / 1000.0f);
         anim.Play(nameAnim, 0, animeTime);

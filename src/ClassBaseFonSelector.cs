@@ -6,7 +6,7 @@ public class ClassBaseFonSelector : MonoBehaviour
 	public string nameFon = "";
 	Vector2 worldScreenSize;
 	public float heightFon = 0f;
-	bool isActive = false;
+	bool isPicLoaded = false;
 
 	Sprite picFon = null;
 	Image componentImage = null;
@@ -32,22 +32,22 @@ public class ClassBaseFonSelector : MonoBehaviour
 	}
 
 	void loadAndShowPic(){
-		if (!isActive) {
+		if (!isPicLoaded) {
 			// Loaded only on the change from hidden to visible, so Update does not reload every
 			// frame.
 			picFon = Resources.Load<Sprite> ("FonsSelector/" + nameFon);
 			componentImage.sprite = picFon;
-			isActive = true;
+			isPicLoaded = true;
 		}
 	}
 
 	void hideAndRemovePic(){
-		if (isActive) {
+		if (isPicLoaded) {
 			componentImage.sprite = null;
 			picFon = null;
 			// Clearing the sprite and its reference first lets the texture be freed.
 			Resources.UnloadUnusedAssets();
-			isActive = false;
+			isPicLoaded = false;
 		}
 	}
 }

@@ -91,11 +91,11 @@ public class ClassBaseGameObject :ClassBaseObject {
 	public static void  SetPauseResumeGameToAll ( bool  isPause){
 		// The time scale is 0 when paused and 1 otherwise; the notice is sent only when the scale
 		// actually changes, so a repeated call does nothing.
-		int pause=(isPause)?0:1;
+		int timeScale=(isPause)?0:1;
 
-		if(Time.timeScale!=pause)
+		if(Time.timeScale!=timeScale)
 		{
-			Time.timeScale=pause;
+			Time.timeScale=timeScale;
 
 			Object[] objects = FindObjectsOfType( typeof(GameObject) );
 			foreach (GameObject objectGame in objects)

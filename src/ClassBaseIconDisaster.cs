@@ -172,8 +172,8 @@ public class ClassBaseIconDisaster : ClassBaseGameObject
 
 	private static bool GetIsAnyIconMove() {
 		bool res=false;
-		foreach(ClassBaseIconDisaster go in ArrIconDisasterObjClass) {
-			if(go.isMove) {
+		foreach(ClassBaseIconDisaster icon in ArrIconDisasterObjClass) {
+			if(icon.isMove) {
 				res=true;break;
 			}
 		}
@@ -182,9 +182,9 @@ public class ClassBaseIconDisaster : ClassBaseGameObject
 	
 	public static ArrayList GetNameStartedDisasters() {
 		ArrayList arr=new ArrayList();
-		foreach(ClassBaseIconDisaster go in ArrIconDisasterObjClass) {
-			if(go.isStarted) {
-				arr.Add(go.nameDisasterEnglish);
+		foreach(ClassBaseIconDisaster icon in ArrIconDisasterObjClass) {
+			if(icon.isStarted) {
+				arr.Add(icon.nameDisasterEnglish);
 			}
 		}
 		return arr;
@@ -408,14 +408,14 @@ public class ClassBaseIconDisaster : ClassBaseGameObject
 		//find op near objecct
 		float dMin=float.MaxValue;
 		ClassBaseIconDisaster objMin=null;
-		foreach(ClassBaseIconDisaster go in ArrIconDisasterObjClass) {
-			if(go.isMouseEvent) {
-				float dist=go.distMouse;
+		foreach(ClassBaseIconDisaster icon in ArrIconDisasterObjClass) {
+			if(icon.isMouseEvent) {
+				float dist=icon.distMouse;
 				if(dist<dMin) {
 					dMin=dist;
-					objMin=go;
+					objMin=icon;
 				}
-				go.isMouseEvent=false;
+				icon.isMouseEvent=false;
 			}
 		}
 		if(objMin!=null) {
@@ -427,9 +427,9 @@ public class ClassBaseIconDisaster : ClassBaseGameObject
 		}
 		if(!isWasDown) {
 			//clear marks
-			foreach(ClassBaseIconDisaster go in ArrIconDisasterObjClass) {
-				go.isMouseEvent=false;
-				go.isMousePress=false;
+			foreach(ClassBaseIconDisaster icon in ArrIconDisasterObjClass) {
+				icon.isMouseEvent=false;
+				icon.isMousePress=false;
 			}
 		}
 	}

@@ -60,9 +60,9 @@ public class ClassBaseTempGroundTectonic : ClassBaseGameObject
             Instantiate(shtrih, new Vector2(sRightTop.x, posIndex), Quaternion.Euler(0, 0, 90), gameObject.transform);
             posIndex -= widthShtrih + delt;
         }
-        GameObject copyShtrihLeftTop = Instantiate(shtrih, new Vector2(sLeftBottom.x, sLeftBottom.y+ delt * 0.25f), Quaternion.Euler(0, 0, 90), gameObject.transform);
-        copyShtrihLeftTop.transform.localScale = new Vector2(0.5f, 1.0f);
-        GameObject copyShtrihRightBottTop = Instantiate(shtrih, new Vector2(sRightBottom.x, sRightBottom.y + delt * 0.25f), Quaternion.Euler(0, 0, 90), gameObject.transform);
-        copyShtrihRightBottTop.transform.localScale = new Vector2(0.5f, 1.0f);       
+        GameObject copyShtrihLeftEdgeBottom = Instantiate(shtrih, new Vector2(sLeftBottom.x, sLeftBottom.y+ delt * 0.25f), Quaternion.Euler(0, 0, 90), gameObject.transform);
+        copyShtrihLeftEdgeBottom.transform.localScale = new Vector2(0.5f, 1.0f);
+        GameObject copyShtrihRightEdgeBottom = Instantiate(shtrih, new Vector2(sRightBottom.x, sRightBottom.y + delt * 0.25f), Quaternion.Euler(0, 0, 90), gameObject.transform);
+        copyShtrihRightEdgeBottom.transform.localScale = new Vector2(0.5f, 1.0f);       
     }
 }

@@ -156,8 +156,8 @@ public class ClassBee : ClassDestroyObjects
 			pauseContrImp = 0;
 			if (collision.contacts.Length > 0){
 				ContactPoint2D collisionPoint = collision.contacts[0];
-				Vector3 start = collisionPoint.point;
-				Vector3 dirNormolize = (start-transform.position);
+				Vector3 contactPos = collisionPoint.point;
+				Vector3 dirNormolize = (contactPos-transform.position);
 				// Pushes away from the first contact point with a strength of otskok times mass
 				// times angry times 0.1, e.g. 45*1*0.9*0.1 = 4.05 at mass 1.
 				dirNormolize = Vector3.Normalize(dirNormolize) * otskok * body.mass * angry * 0.1f;

@@ -307,10 +307,10 @@ public class ClassEggAnimation : ClassDestroyObjects {
 	}
 	
 	public void gotoAndPlay(string nameAnim, int numFrame) {
-		float frameLenght = getAnimLengh(nameAnim);
+		float clipLength = getAnimLengh(nameAnim);
 		// Converts a 1-based frame at 60 fps to normalized time, e.g. length 2 (120 frames) and
 		// frame 61 gives 0.5; an unknown clip name (length 0) gives 0.
-		float gotoTime = frameLenght > 0 ? (numFrame - 1) / (frameLenght * 60f) : 0;
+		float gotoTime = clipLength > 0 ? (numFrame - 1) / (clipLength * 60f) : 0;
 		anim.Play(nameAnim, 0, gotoTime);
 	}
 	

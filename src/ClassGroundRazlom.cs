@@ -24,8 +24,8 @@ public class ClassGroundRazlom : ClassGroundSeisma {
     public float deltaRectTextureX;
 	bool isStartRazlom;
 	public BoxCollider2D boxTrigger;
-	float refForNewGround2;
-	float refForNewGround1;
+	float knifeLeftX;
+	float knifeRightX;
 
 	public override void Start(){
 		base.Start();
@@ -101,16 +101,16 @@ public class ClassGroundRazlom : ClassGroundSeisma {
 		if (!isStartRazlom){
 			isStartRazlom = true;
 			GameObject nozh = ClassLandDisaster.cloneNozh;
-			refForNewGround2 = nozh.transform.position.x-ClassLandDisaster.nozhHalfWidth;
-			refForNewGround1 = nozh.transform.position.x+ClassLandDisaster.nozhHalfWidth;
+			knifeLeftX = nozh.transform.position.x-ClassLandDisaster.nozhHalfWidth;
+			knifeRightX = nozh.transform.position.x+ClassLandDisaster.nozhHalfWidth;
 		}
 	}
 
 	void makeNew2Grounds(){
-		float deltaR = createNewPartGround_ByScale(transform.position.x-groundHalfWidth, refForNewGround2, render.material.color, deltaRectTextureX);
+		float deltaR = createNewPartGround_ByScale(transform.position.x-groundHalfWidth, knifeLeftX, render.material.color, deltaRectTextureX);
 		// The right piece's texture offset is the left piece's width plus the knife width, so the
 		// texture runs on past the gap.
-		createNewPartGround_ByScale(refForNewGround1, transform.position.x+groundHalfWidth, render.material.color, deltaR+deltaRectTextureX);
+		createNewPartGround_ByScale(knifeRightX, transform.position.x+groundHalfWidth, render.material.color, deltaR+deltaRectTextureX);
 	}
 
 	//коэфициент localScale.y не вляияет на ширину
@@ -120,10 +120,10 @@ public class ClassGroundRazlom : ClassGroundSeisma {
 		// Resetting scale to 1 gives the unscaled half width, which turns the wanted width into a
 		// scale factor.
 		transform.localScale = new Vector3(1, 1, 0);
-		float groundHalfWidth = spriteRender.bounds.extents.x;
+		float unscaledHalfWidth = spriteRender.bounds.extents.x;
 		float widthPart = (rightX - leftX)/2;
 		float posCenterPart = leftX + widthPart;
-		float localScaleX_Part = widthPart/groundHalfWidth;
+		float localScaleX_Part = widthPart/unscaledHalfWidth;
 		// Pieces 0.14 units wide or less are not created, but their width still counts in the
 		// returned offset.
 		if (widthPart > 0.07){

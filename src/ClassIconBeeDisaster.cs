@@ -133,7 +133,7 @@ public class ClassIconBeeDisaster : ClassBaseIconDisaster {
 		GameObject[] arrEggs = GameObject.FindGameObjectsWithTag("egg");
 		
 		// Start above any real distance so the first eligible egg always wins.
-		float rMax = int.MaxValue;
+		float minDist = int.MaxValue;
 		GameObject curEgg = null;
 		foreach(GameObject item in arrEggs) {
 			bool isD = false;
@@ -149,8 +149,8 @@ public class ClassIconBeeDisaster : ClassBaseIconDisaster {
 				continue;
 			}
 			float r = Vector3.Distance(curAimPos, item.transform.position);
-			if(r < rMax) {
-				rMax = r;
+			if(r < minDist) {
+				minDist = r;
 				curEgg = item;
 			}
 		}

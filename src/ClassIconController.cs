@@ -55,17 +55,17 @@ public class ClassIconController : ClassBaseGameObject {
 
 	private void firstSortedIconDisasters() { //метод сортирует иконки бедствий по оси X от левого к правому
 		GameObject[] arrAllDisasters = GameObject.FindGameObjectsWithTag("disaster");
-		ArrayList arrTmpSortedIcons = new ArrayList();
+		ArrayList arrUnsortedIcons = new ArrayList();
 		foreach(GameObject item in arrAllDisasters) {
-			arrTmpSortedIcons.Add(item);
+			arrUnsortedIcons.Add(item);
 		}
 		
 		// Selection sort by x: each pass takes the leftmost remaining icon, so the order is left
 		// to right.
-		while(arrTmpSortedIcons.Count > 0) {
+		while(arrUnsortedIcons.Count > 0) {
 			float x = int.MaxValue;
 			GameObject neastObj = null;
-			foreach(GameObject item in arrTmpSortedIcons) {
+			foreach(GameObject item in arrUnsortedIcons) {
 				float curBeginX = item.transform.position.x;
 				if(curBeginX < x) {
 					x = curBeginX;
@@ -76,11 +76,11 @@ public class ClassIconController : ClassBaseGameObject {
 			arrSortedIconDisasters.Add(neastObj);
 			arrAllIcons.Add(neastObj);
 			
-			arrTmpSortedIcons.Remove(neastObj);
+			arrUnsortedIcons.Remove(neastObj);
 		}
 		
-		Vector3 vectWorldPos = new Vector3(Screen.width, Screen.height, 0);
-		Vector3 worldScreenSize = Camera.main.ScreenToWorldPoint(vectWorldPos);
+		Vector3 screenCorner = new Vector3(Screen.width, Screen.height, 0);
+		Vector3 worldScreenSize = Camera.main.ScreenToWorldPoint(screenCorner);
 		// Every icon is assumed to share the first one's size; at least one tagged icon must
 		// exist.
 		GameObject oneIcon = arrSortedIconDisasters[0] as GameObject;

@@ -31,7 +31,7 @@ public class ClassMaslo : ClassDestroyObjects {
 
 		GameObject fireObj= Instantiate(fire,transform.position,Quaternion.identity);
 
-		BoxCollider2D fireCollide = GetComponent<BoxCollider2D>();
+		BoxCollider2D ownCollider = GetComponent<BoxCollider2D>();
 
 		float yPrek;
 
@@ -41,12 +41,12 @@ public class ClassMaslo : ClassDestroyObjects {
 		// start position; this needs a BoxCollider2D.
 		if(!isFireStateInStartPos)
 		{
-			yPrek=transform.position.y+fireCollide.size.y/2;
+			yPrek=transform.position.y+ownCollider.size.y/2;
 			fireV=new Vector3(transform.position.x,yPrek,0);
 		}
 		else
 		{
-			yPrek=startPos.y+fireCollide.size.y/2;
+			yPrek=startPos.y+ownCollider.size.y/2;
 			
 			fireV=new Vector3(startPos.x,yPrek,0);
 		}

@@ -26,10 +26,10 @@ public class ClassMovePanelButtonMenu : ClassBasePartStory {
     /// </summary>
     public override Vector3 getPointOutOfScreen() {
 
-        float heightScreenInMath = this.GetComponent<RectTransform>().rect.size.y / 100f;
+        float selfHeight = this.GetComponent<RectTransform>().rect.size.y / 100f;
 
-        float showYPos = -worldScreenSize.y - heightScreenInMath * 2f;//за слайдером в мат координатах!
-        return new Vector3(transform.position.x, showYPos, transform.position.z);
+        float hiddenY = -worldScreenSize.y - selfHeight * 2f;//за слайдером в мат координатах!
+        return new Vector3(transform.position.x, hiddenY, transform.position.z);
     }
 
 

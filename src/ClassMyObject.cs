@@ -10,7 +10,7 @@ using UnityEngine.SceneManagement;
 public class ClassMyObject : ClassBaseObject {
     public static ArrayList ArrMyObject = new ArrayList();
     private Vector2 startPosBeforCreateBackground;
-    private bool isActiveInStart = true;
+    private bool isActiveBeforCreateBackground = true;
 
 
 	public override void Start () {
@@ -31,7 +31,7 @@ public class ClassMyObject : ClassBaseObject {
     /// Remembers active state and local position, then moves far off on Y out of the way.
     /// </summary>
     public virtual void actionBeforCreateBackground() {
-        isActiveInStart = gameObject.activeSelf;
+        isActiveBeforCreateBackground = gameObject.activeSelf;
         startPosBeforCreateBackground = transform.localPosition;
         transform.localPosition = new Vector2(0, 9999); //уберем в сторону что бы было подальше от ракеты
     }
@@ -51,7 +51,7 @@ public class ClassMyObject : ClassBaseObject {
     /// Objects inactive at the time stay at the off position.
     /// </summary>
     public virtual void actionAfterCreateBackground() {
-        if (isActiveInStart) {
+        if (isActiveBeforCreateBackground) {
             transform.localPosition = startPosBeforCreateBackground;
         }
     }

@@ -65,25 +65,25 @@ public class ClassOskolkiMasloAll : MonoBehaviour {
 
         Vector2[] arrRet = new Vector2[n];
 
-        float A2 = 2 * Mathf.PI;
-        int I = n * 2;
+        float twoPi = 2 * Mathf.PI;
+        int stepCount = n * 2;
         int i = 0;
-        float radZnach, yZnach, maxZnach, pi = 3.2f;
+        float radZnach, yZnach, maxZnach, phaseShift = 3.2f;
 
         maxZnach = 5;
 
         int k = 0;
-        i = I / 4;
-        for (; i < I / 2; i++) {
-            radZnach = maxZnach * Mathf.Cos(A2 * i / I + pi);
-            yZnach = -maxZnach * Mathf.Sin(A2 * i / I + pi);
+        i = stepCount / 4;
+        for (; i < stepCount / 2; i++) {
+            radZnach = maxZnach * Mathf.Cos(twoPi * i / stepCount + phaseShift);
+            yZnach = -maxZnach * Mathf.Sin(twoPi * i / stepCount + phaseShift);
             arrRet[k++] = new Vector2(radZnach, yZnach);
         }
 
         i = 0;
-        for (; i < I / 4; i++) {
-            radZnach = maxZnach * Mathf.Cos(A2 * i / I + pi);
-            yZnach = -maxZnach * Mathf.Sin(A2 * i / I + pi);
+        for (; i < stepCount / 4; i++) {
+            radZnach = maxZnach * Mathf.Cos(twoPi * i / stepCount + phaseShift);
+            yZnach = -maxZnach * Mathf.Sin(twoPi * i / stepCount + phaseShift);
             arrRet[k++] = new Vector2(radZnach, yZnach);
         }
 

@@ -21,13 +21,13 @@ public class ClassPartEgg : ClassBaseAnimation {
 
 		// The frame is set one physics step later, because the animation first resets every frame
 		// to its start position and would undo an earlier set.
-		StartCoroutine (setAllDynamicSleep ());
+		StartCoroutine (setNeedFrameAfterStep ());
 	}
 
 	public void marker(){
 	}
 
-	private IEnumerator setAllDynamicSleep(){
+	private IEnumerator setNeedFrameAfterStep(){
 		//сначала анимация сбрасывает позицию кадмых фреймов на начальное положение
 		//поэтому ставим их туда сначала
 

@@ -10,9 +10,9 @@ public class ClassPartStory3 : ClassBasePartStory {
 
     public override Vector3 getPointOutOfScreen() {
 		// Dividing by 100 turns the rect width into world units.
-		float selfWeight=GetComponent<RectTransform>().rect.size.x/100;
+		float selfWidth=GetComponent<RectTransform>().rect.size.x/100;
 		// The start point sits past the right edge by 1.2 of the part's width.
-		float pX=worldScreenSize.x+selfWeight * 1.2f;
+		float pX=worldScreenSize.x+selfWidth * 1.2f;
 		return new Vector3 (pX,transform.position.y,transform.position.z);
 	}
 }

@@ -59,11 +59,11 @@ public class ClassSelectorScroll : ClassBaseGameObject , IPointerDownHandler {
 	}
 
 	public void goNewPosY(float newPosY){
-		float curPos = -newPosY + this.transform.position.y;
+		float targetY = -newPosY + this.transform.position.y;
 
-		curPos = Mathf.Clamp(curPos, maxY, 0);
+		targetY = Mathf.Clamp(targetY, maxY, 0);
 
-		startMoveTo (new Vector3(this.transform.position.x, curPos, this.transform.position.z), 0.3f,
+		startMoveTo (new Vector3(this.transform.position.x, targetY, this.transform.position.z), 0.3f,
 			new Vector3(0, 0, this.transform.position.z));
 	}
 

@@ -161,10 +161,10 @@ public class ClassShopScroll : MonoBehaviour {
 				//если не поменялась таргет то значит была спецприалдка что иканка должна не остаться на месте она новая если передвинули стрек в другую сторону от той в которую катили
 				//ну например, медленно справа в лево катит, и не дотянув до нужного номера катит в лево, тогда нужно на том же месте оставить границу, а передвинуть его в лево от него (обычно то катит вправо а движение в лево)
 
-				float xy = movePanel.transform.position.x - lastPanelPos.x;
-				if (Mathf.Abs (xy) != 0) {
+				float lastMoveX = movePanel.transform.position.x - lastPanelPos.x;
+				if (Mathf.Abs (lastMoveX) != 0) {
 					int dir = 1;
-					if (xy < 0) {
+					if (lastMoveX < 0) {
 						dir = -1;
 					}
 					int num = target.GetComponent<ClassIconButSliderShop> ().numIcon;

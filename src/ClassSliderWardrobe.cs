@@ -15,7 +15,7 @@ public class ClassSliderWardrobe : MonoBehaviour {
 
 
 
-	public void clickIconWardrobe(ClassIconSliderWardrobe iconConts) {
+	public void clickIconWardrobe(ClassIconSliderWardrobe iconWardrobe) {
 		if (ClassShopScroll.IsWasMove == false) {
 			
 		}

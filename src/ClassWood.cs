@@ -20,7 +20,7 @@ public class ClassWood : ClassDestroyObjects {
 	private int timeStayNearFireWood;
 
 	public AudioClip soundBreak;
-	ClassSound soundShip;
+	ClassSound soundFire;
 
 	public Collider2D fireCollider;
 
@@ -52,7 +52,7 @@ public class ClassWood : ClassDestroyObjects {
 		arrClassWood.Add(this);
 		fireCollider.enabled = false;
 		
-		soundShip = ClassSound.Init("fireDerevo", gameObject);
+		soundFire = ClassSound.Init("fireDerevo", gameObject);
 		createOwnPhysicParam(baseImpactToCrack, baseImpactToDestroy);
 
 		emissionModule = particle.emission;
@@ -105,7 +105,7 @@ public class ClassWood : ClassDestroyObjects {
 			isStartRemoveFireFromWater = false;
 
 			startToBlack(0.2f, 0.01f);
-			soundShip.play(1f, false, true);
+			soundFire.play(1f, false, true);
 			ClassLevelController.LevelController.resetTimeWaitLose();
 
 			if(particle != null)
@@ -285,10 +285,10 @@ public class ClassWood : ClassDestroyObjects {
 	}
 	
 	public override void destroy() {
-		if(soundShip != null) {
-			DestroyObject(soundShip.gameObject);
+		if(soundFire != null) {
+			DestroyObject(soundFire.gameObject);
 		}
-		soundShip = null;
+		soundFire = null;
 		base.destroy();
 	}
 	void OnDestroy() {

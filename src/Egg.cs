@@ -173,22 +173,22 @@ public class Egg : EggEpidem {
 	/// </summary>
 	public static void TestMouseNeast(bool isWasDown) {
 		float minMouseDist = float.MaxValue;
-		Egg maxMouseDistEgg = null;
+		Egg nearestEgg = null;
 		foreach( Egg eggOne in ArrAllEgs) {
 			if(eggOne.isMouseEvent) {
 				float curMouseDist = eggOne.distMouse;
 				if(curMouseDist < minMouseDist) {
 					minMouseDist = curMouseDist;
-					maxMouseDistEgg = eggOne;
+					nearestEgg = eggOne;
 				}
 				eggOne.isMouseEvent = false;
 			}
 		}
-		if(maxMouseDistEgg != null) {
+		if(nearestEgg != null) {
 			if(isWasDown) {
-				maxMouseDistEgg.setMouseDownReal();
+				nearestEgg.setMouseDownReal();
 			}else {
-				maxMouseDistEgg.setMouseUpReal();
+				nearestEgg.setMouseUpReal();
 			}
 		}
 		

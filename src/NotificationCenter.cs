@@ -21,24 +21,24 @@ public class NotificationCenter {
 	}
 
 	public void addCallback(string name, Callback callback) {
-		Callback list;
-		callbacks.TryGetValue(name, out list);
-		callbacks[name] = list + callback;
+		Callback listeners;
+		callbacks.TryGetValue(name, out listeners);
+		callbacks[name] = listeners + callback;
 	}
 
 	/// <summary>
 	/// Removes the last added occurrence; an absent callback or unknown name changes nothing.
 	/// </summary>
 	public void removeCallback(string name, Callback callback) {
-		Callback list;
-		if (!callbacks.TryGetValue(name, out list)) {
+		Callback listeners;
+		if (!callbacks.TryGetValue(name, out listeners)) {
 			return;
 		}
-		list -= callback;
-		if (list == null) {
+		listeners -= callback;
+		if (listeners == null) {
 			callbacks.Remove(name);
 		} else {
-			callbacks[name] = list;
+			callbacks[name] = listeners;
 		}
 	}
 
@@ -47,9 +47,9 @@ public class NotificationCenter {
 	/// the post take effect from the next post.
 	/// </summary>
 	public void postNotification(string name, UnityEngine.Object sender, object data = null) {
-		Callback list;
-		if (callbacks.TryGetValue(name, out list)) {
-			list(sender);
+		Callback listeners;
+		if (callbacks.TryGetValue(name, out listeners)) {
+			listeners(sender);
 		}
 	}
 }

@@ -81,13 +81,13 @@ public class TestMesh : MonoBehaviour {
 		this.GetComponent<MeshRenderer> ().sortingLayerName="rock";
 
 		eC = GetComponent <EdgeCollider2D>();
-		ject ();
+		buildMesh ();
 		drawLine (verticesLines);
 
 		StartCoroutine (setIsStart());
 
 		if (Application.isPlaying) {
-			// This runs after ject, which reads eC. The filled PolygonCollider2D replaces the edge
+			// This runs after buildMesh, which reads eC. The filled PolygonCollider2D replaces the edge
 			// collider.
 			PolygonCollider2D pC = this.gameObject.AddComponent<PolygonCollider2D> ();
 			pC.points = eC.points;
@@ -108,12 +108,12 @@ public class TestMesh : MonoBehaviour {
 		if (s == null)
 			return;
 
-		ject ();
+		buildMesh ();
 
 
 	}
 
-	private void ject() {
+	private void buildMesh() {
 		vertices2D = eC.points;
 		Vector3[] vertices = new Vector3[vertices2D.Length];
 
@@ -158,7 +158,7 @@ public class TestMesh : MonoBehaviour {
 		lr.SetWidth (0.1F, 0.1F);
 	}
 
-	private bool GreaterEqual(Vector2 a, Vector2 b) {
+	private bool AreEqual(Vector2 a, Vector2 b) {
 		return a.x == b.x && a.y == b.y;
 	}
 
