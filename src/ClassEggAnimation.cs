@@ -322,7 +322,7 @@ public class ClassEggAnimation : ClassDestroyObjects {
 		{
 			if(ac.animationClips[i].name == nameAnim)        
 			{
-				time = ac.animationClips[i].length*1f;
+				time = ac.animationClips[i].length;
 			}
 		}
 		return time;

@@ -37,16 +37,16 @@ public class ClassFade : MonoBehaviour {
 	/// <summary>
 	/// An empty name means the scene left was a level: it is loaded by its saved index.
 	/// </summary>
-	public static void LoadLevel(string name, bool b = true) {
+	public static void LoadLevel(string name, bool isFade = true) {
 		if (name == string.Empty) {
-			LoadLevelByInd(NumLastLevel, b);
+			LoadLevelByInd(NumLastLevel, isFade);
 			return;
 		}
-		StartLoad(name, -1, b);
+		StartLoad(name, -1, isFade);
 	}
 
-	public static void LoadLevelByInd(int index, bool b = true) {
-		StartLoad(null, index, b);
+	public static void LoadLevelByInd(int index, bool isFade = true) {
+		StartLoad(null, index, isFade);
 	}
 
 	/// <summary>

@@ -189,11 +189,11 @@ public class ClassFireBall : ClassDestroyObjects
         // isIskry is set by collisions and cleared at the end of each step, so sparks show only
         // while ground contact continues.
         if (isIskry) {
-            float r0 = UnityEngine.Random.Range(0.9f, 1.6f);
-            float r1 = UnityEngine.Random.Range(0, 360);
-            GameObject obj = Instantiate(iskra, contactWithGround, Quaternion.identity, transform.parent);
-            obj.transform.Rotate(Vector3.forward * r1);
-            obj.transform.localScale = new Vector3(r0, r0, r0);
+            float sparkScale = UnityEngine.Random.Range(0.9f, 1.6f);
+            float sparkAngle = UnityEngine.Random.Range(0, 360);
+            GameObject spark = Instantiate(iskra, contactWithGround, Quaternion.identity, transform.parent);
+            spark.transform.Rotate(Vector3.forward * sparkAngle);
+            spark.transform.localScale = new Vector3(sparkScale, sparkScale, sparkScale);
 
             soundIskry.setVolume(0.2f);
         }

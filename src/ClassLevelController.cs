@@ -205,7 +205,7 @@ public class ClassLevelController : ClassBaseGameObject {
     /// </summary>
     void eggDiead(object sender) {
         print("ClassLevelController eggDiead");
-        if ((ClassFade.Fading))
+        if (ClassFade.Fading)
             return;
 
         if (isGoodKilled)

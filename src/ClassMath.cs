@@ -9,9 +9,9 @@ public class ClassMath : MonoBehaviour {
     /// aspect 0.5 gives 4 times the minimum size before clamping to the allowed range.
     /// </summary>
     public static float GetSizeForCamera() {
-        float wd = ((float)Screen.width / (float)Screen.height);
-        float resvd = 2 * ClassConstants.MIN_SIZE_CAMERA / wd;
-        return Mathf.Clamp(resvd, ClassConstants.MIN_SIZE_CAMERA, ClassConstants.MAX_SIZE_CAMERA);
+        float aspect = ((float)Screen.width / (float)Screen.height);
+        float size = 2 * ClassConstants.MIN_SIZE_CAMERA / aspect;
+        return Mathf.Clamp(size, ClassConstants.MIN_SIZE_CAMERA, ClassConstants.MAX_SIZE_CAMERA);
     }
 
 

@@ -52,10 +52,10 @@ public class ClassNameDisasterSlider : MonoBehaviour {
         float leftNamesX = (0f - textDisaster.preferredWidth / 2f)/100f;
         float rightIconsX = ClassIconController.RightXIcons;
         if (leftNamesX < rightIconsX) { //сдвиг вправо
-            float x2 = rightIconsX - leftNamesX;
-            Vector3 ttt = startPosText1;
-            ttt.x += x2 ;
-            textDisaster.GetComponent<Transform>().position = ttt;
+            float shiftX = rightIconsX - leftNamesX;
+            Vector3 shiftedPos = startPosText1;
+            shiftedPos.x += shiftX ;
+            textDisaster.GetComponent<Transform>().position = shiftedPos;
 
         }
 

@@ -13,7 +13,7 @@ public class ClassOskolok : ClassDynamicObjects {
     int timeLive = 70;
     float fadeOut = 0.03f;
 
-    static int U = 0;
+    static int NumDirection = 0;
 
     public override void Start() {
         base.Start();
@@ -36,15 +36,15 @@ public class ClassOskolok : ClassDynamicObjects {
         b.AddTorque(angular, ForceMode2D.Force);
 
         Vector3 vec = Vector3.left;
-        // U cycles left, up, right across all shards in turn.
-        if (U == 1) {
+        // NumDirection cycles left, up, right across all shards in turn.
+        if (NumDirection == 1) {
             vec = Vector3.up;
         }
-        if (U == 2) {
+        if (NumDirection == 2) {
             vec = Vector3.right;
         }
-        if (++U > 2)
-            U = 0;
+        if (++NumDirection > 2)
+            NumDirection = 0;
 
 
         vec *= UnityEngine.Random.Range(minZnach, maxZnach);
@@ -69,9 +69,9 @@ public class ClassOskolok : ClassDynamicObjects {
 
     System.Collections.IEnumerator Fade() {
         // Steps alpha from 1 down past zero by fadeOut each fixed step; 0.03 takes about 35 steps.
-        for (float ft = 1f; ft >= -fadeOut; ft -= fadeOut) {
+        for (float alpha = 1f; alpha >= -fadeOut; alpha -= fadeOut) {
             Color c = render.material.color;
-            c.a = ft;
+            c.a = alpha;
             render.material.color = c;
             yield return new WaitForFixedUpdate();
         }

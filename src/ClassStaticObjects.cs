@@ -58,11 +58,11 @@ public class ClassStaticObjects : ClassBaseGameObject {
 			
 			// The impulse grows with mass and with distance from the explosion; for example mass 1
 			// at 2 units gives 10 along that direction.
-			float a=5* body.mass*kForce*koefImpFromBlow;
+			float forceScale=5* body.mass*kForce*koefImpFromBlow;
 			
-			Vector2 pp=new Vector2((posThis.x-posBlow.x)*a,(posThis.y-posBlow.y)*a);
+			Vector2 impulse=new Vector2((posThis.x-posBlow.x)*forceScale,(posThis.y-posBlow.y)*forceScale);
 			
-			body.AddForce(pp,ForceMode2D.Impulse );
+			body.AddForce(impulse,ForceMode2D.Impulse );
 		}
 	}
 }

@@ -49,18 +49,18 @@ public class ClassTectonicDisaster : ClassBaseIconDisaster
 		isVirtualMouseEvent = groundTectonic.GetComponent<ClassGround>().isGenerateMouse;
 		if (!isVirtualMouseEvent && lookingObjectForTempGround != null)
 		{
-			lookingObjectForTempGround.gameObject.SetActive(value: false);
+			lookingObjectForTempGround.gameObject.SetActive(false);
 		}
 		if (objectTempGround != null)
 		{
 			Object.Destroy(objectTempGround.gameObject);
 			objectTempGround = null;
 		}
-		GameObject gameObject = new GameObject("tempGround");
-		gameObject.transform.position = groundTectonic.transform.position;
-		SpriteRenderer component = groundTectonic.GetComponent<SpriteRenderer>();
-		SpriteRenderer spriteRenderer = gameObject.AddComponent<SpriteRenderer>();
-		spriteRenderer.sprite = component.sprite;
+		GameObject tempGround = new GameObject("tempGround");
+		tempGround.transform.position = groundTectonic.transform.position;
+		SpriteRenderer groundRenderer = groundTectonic.GetComponent<SpriteRenderer>();
+		SpriteRenderer spriteRenderer = tempGround.AddComponent<SpriteRenderer>();
+		spriteRenderer.sprite = groundRenderer.sprite;
 		spriteRenderer.sortingLayerName = "areaGround";
 		// Drawn above the ground in its layer and at 0.6 alpha, so it reads as a preview.
 		spriteRenderer.sortingOrder = 100;
@@ -68,7 +68,7 @@ public class ClassTectonicDisaster : ClassBaseIconDisaster
 		Color color = spriteRenderer.material.color;
 		color.a = 0.6f;
 		spriteRenderer.material.color = color;
-		objectTempGround = gameObject.AddComponent<ClassTempGroundTectonic>();
+		objectTempGround = tempGround.AddComponent<ClassTempGroundTectonic>();
 		objectTempGround.mainGround = groundTectonic;
 		objectTempGround.isTestLimitsInUpdate = isTestLimitsInUpdate;
 		objectTempGround.stepTestLimits = stepTestLimits;
@@ -101,7 +101,7 @@ public class ClassTectonicDisaster : ClassBaseIconDisaster
 		}
 		else if (!isVirtualMouseEvent && lookingObjectForTempGround != null)
 		{
-			lookingObjectForTempGround.gameObject.SetActive(value: true);
+			lookingObjectForTempGround.gameObject.SetActive(true);
 			lookingObjectForTempGround.iconSelected(this);
 		}
 		Object.Destroy(objectTempGround.gameObject);

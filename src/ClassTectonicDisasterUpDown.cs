@@ -46,24 +46,24 @@ public class ClassTectonicDisasterUpDown : ClassBaseIconDisaster
 	public virtual void mouseDownOnGround(object sender)
 	{
 		groundTectonic = (GameObject)sender;
-		ClassGround component = groundTectonic.GetComponent<ClassGround>();
+		ClassGround ground = groundTectonic.GetComponent<ClassGround>();
 		// Generated presses come from the tutorial finger, which is why the finger hint stays
 		// visible only for them.
-		isVirtualMouseEvent = component.isGenerateMouse;
+		isVirtualMouseEvent = ground.isGenerateMouse;
 		if (!isVirtualMouseEvent && lookingObjectForTempGround != null)
 		{
-			lookingObjectForTempGround.gameObject.SetActive(value: false);
+			lookingObjectForTempGround.gameObject.SetActive(false);
 		}
 		if (objectTempGround != null)
 		{
 			Object.Destroy(objectTempGround.gameObject);
 			objectTempGround = null;
 		}
-		GameObject gameObject = new GameObject("tempGround");
-		gameObject.transform.position = groundTectonic.transform.position;
-		SpriteRenderer component2 = groundTectonic.GetComponent<SpriteRenderer>();
-		SpriteRenderer spriteRenderer = gameObject.AddComponent<SpriteRenderer>();
-		spriteRenderer.sprite = component2.sprite;
+		GameObject tempGround = new GameObject("tempGround");
+		tempGround.transform.position = groundTectonic.transform.position;
+		SpriteRenderer groundRenderer = groundTectonic.GetComponent<SpriteRenderer>();
+		SpriteRenderer spriteRenderer = tempGround.AddComponent<SpriteRenderer>();
+		spriteRenderer.sprite = groundRenderer.sprite;
 		spriteRenderer.sortingLayerName = "areaGround";
 		// Drawn above the ground in its layer and at 0.6 alpha, so it reads as a preview.
 		spriteRenderer.sortingOrder = 100;
@@ -71,15 +71,15 @@ public class ClassTectonicDisasterUpDown : ClassBaseIconDisaster
 		Color color = spriteRenderer.material.color;
 		color.a = 0.6f;
 		spriteRenderer.material.color = color;
-		objectTempGround = gameObject.AddComponent<ClassTempGroundTectonicUpDown>();
+		objectTempGround = tempGround.AddComponent<ClassTempGroundTectonicUpDown>();
 		objectTempGround.mainGround = groundTectonic;
 		objectTempGround.isTestLimitsInUpdate = isTestLimitsInUpdate;
 		objectTempGround.stepTestLimits = stepTestLimits;
 		objectTempGround.shtrih = shtrih;
 		// The ground's own flags decide whether the ghost may move down or go past the upper
 		// limit.
-		objectTempGround.isOffTectonicMoveDown = component.isOffTectonicMoveDown;
-		objectTempGround.isIgnorLimitsUp = component.isIgnorLimitsUp;
+		objectTempGround.isOffTectonicMoveDown = ground.isOffTectonicMoveDown;
+		objectTempGround.isIgnorLimitsUp = ground.isIgnorLimitsUp;
 		if (isVirtualMouseEvent)
 		{
 			objectTempGround.lookingObject = lookingObjectForTempGround;
@@ -108,7 +108,7 @@ public class ClassTectonicDisasterUpDown : ClassBaseIconDisaster
 		}
 		else if (!isVirtualMouseEvent && lookingObjectForTempGround != null)
 		{
-			lookingObjectForTempGround.gameObject.SetActive(value: true);
+			lookingObjectForTempGround.gameObject.SetActive(true);
 			lookingObjectForTempGround.iconSelected(this);
 		}
 		NotificationCenter.getI.removeCallback(ClassGround.MOUSE_UP, mouseUp);

@@ -80,13 +80,13 @@ public class ClassTempGroundTectonic : ClassBaseTempGroundTectonic {
                 Vector2 endPos = new Vector2(endLookingPositionX, testPosY);
 
                 RaycastHit2D[] hits = Physics2D.LinecastAll(startPos, endPos);
-                foreach (RaycastHit2D obj in hits) {
-                    GameObject tmpGO = obj.collider.gameObject;
+                foreach (RaycastHit2D hit in hits) {
+                    GameObject tmpGO = hit.collider.gameObject;
                     if (tmpGO != mainGround) {
                         if (tmpGO.tag == "rock" || tmpGO.tag == "ground" || tmpGO.tag == "ship") {
-                            float tmpDelta = Vector2.Distance(startPos, obj.point);
+                            float tmpDelta = Vector2.Distance(startPos, hit.point);
                             if (tmpDelta < min) {
-                                testEndPosX = obj.point.x;
+                                testEndPosX = hit.point.x;
                                 min = tmpDelta;
                             }
                             // Only the first tagged hit in each line counts.

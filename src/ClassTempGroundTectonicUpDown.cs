@@ -88,13 +88,13 @@ public class ClassTempGroundTectonicUpDown : ClassBaseTempGroundTectonic {
                 Vector2 endPos = new Vector2(testPosX, endLookingPositionY);
 
                 RaycastHit2D[] hits = Physics2D.LinecastAll(startPos, endPos);
-                foreach (RaycastHit2D obj in hits) {
-                    GameObject tmpGO = obj.collider.gameObject;
+                foreach (RaycastHit2D hit in hits) {
+                    GameObject tmpGO = hit.collider.gameObject;
                     if (tmpGO != mainGround) {
                         if (tmpGO.tag == "rock" || tmpGO.tag == "ground" || tmpGO.tag == "ship") {
-                            float tmpDelta = Vector2.Distance(startPos, obj.point);
+                            float tmpDelta = Vector2.Distance(startPos, hit.point);
                             if (tmpDelta < min) {
-                                testEndPosY = obj.point.y;
+                                testEndPosY = hit.point.y;
                                 min = tmpDelta;
                             }
                             break;

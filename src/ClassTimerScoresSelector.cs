@@ -15,7 +15,7 @@ public class ClassTimerScoresSelector : ClassBaseButton
 		int totalScores = ClassScores.GetTotalScores();
 		if (totalScores == 0)
 		{
-			base.gameObject.SetActive(value: false);
+			base.gameObject.SetActive(false);
 		}
 		else
 		{

@@ -468,8 +468,8 @@ public class Egg : EggEpidem {
 	override public void createOskoloks() {
 		if(isOscolokWithSliz) {
 			GameObject sliz = Instantiate(eggSliz);
-			float yyyy = sliz.GetComponent<SpriteRenderer>().bounds.extents.y;
-			float y =transform.position.y - yyyy/1.5f;
+			float slizHalfHeight = sliz.GetComponent<SpriteRenderer>().bounds.extents.y;
+			float y =transform.position.y - slizHalfHeight/1.5f;
 			sliz.transform.position = new Vector3(transform.position.x, y, 0f);
 			sliz.transform.localScale = new Vector3(1.2f, 1.2f, 0f);
 			ClassLevelController.LevelController.resetTimeWaitLose();

@@ -133,7 +133,7 @@ public class TestMesh : MonoBehaviour {
 		Vector3[] normals = new Vector3[vertices2D.Length];
 		Vector2[] uvs = new Vector2[vertices2D.Length];
 		for (int i = 0; i < vertices2D.Length; i++) {
-			normals [i] = Vector3.back*1F;
+			normals [i] = Vector3.back;
 			// UVs are local coordinates times 0.3, so the texture repeats about every 3.33 units.
 			uvs [i] = vertices2D [i] * 0.3F;
 		}
