@@ -297,7 +297,7 @@ public class ClassEggAnimation : ClassDestroyObjects {
 					playAnim(EggAnimMorg, 1f);
 				} else {
 					if (Random.Range(1, 10) > 5) {
-						playAnim("eggAnimStat", 1f);
+						playAnim(EggAnimStat, 1f);
 					} else {
 						playAnim(EggAnimDyhanie, 1f);
 					}

@@ -17,7 +17,7 @@ public class ClassSelectorCanvasMenu : MonoBehaviour {
 		float newSize = ClassMath.GetSizeForCamera ();
 		Camera.main.orthographicSize = newSize;
 
-		KoefChangeSizeCamera = newSize / 3.5f;
+		KoefChangeSizeCamera = newSize / ClassConstants.MIN_SIZE_CAMERA;
 
 		//показываем рекламу
 		showMainMenuAdsInSelector();

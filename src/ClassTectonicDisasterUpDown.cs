@@ -25,7 +25,7 @@ public class ClassTectonicDisasterUpDown : ClassBaseIconDisaster
 	public override void Start()
 	{
 		base.Start();
-		nameDisaster = "TECTONIC LIFT";
+		nameDisaster = TECTONIC_LIFT;
 		nameDisasterEnglish = nameDisaster;
 		if (ClassFlags.IsXiaomi)
 		{

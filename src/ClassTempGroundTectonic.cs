@@ -62,7 +62,7 @@ public class ClassTempGroundTectonic : ClassBaseTempGroundTectonic {
             } else {
                 limitXRight  = worldScreenSize.x + (width / 2) - delta;
                 float posRight = getColliderX(worldScreenSize.x, upY, downY);
-                if (posRight < worldScreenSize.x) limitXRight = posRight - (width / 2) - 0.05f;
+                if (posRight < worldScreenSize.x) limitXRight = posRight - (width / 2) - delta;
             }
         }
 

@@ -71,7 +71,7 @@ public class ClassTempGroundTectonicUpDown : ClassBaseTempGroundTectonic {
                 } else
                     limitYUp  = worldScreenSize.y - (height / 2) - delta;
                 float posUp = getColliderY(worldScreenSize.y, posRightX, posLeftX);
-                if (posUp < worldScreenSize.y) limitYUp = posUp - (height / 2) - 0.05f;
+                if (posUp < worldScreenSize.y) limitYUp = posUp - (height / 2) - delta;
             }
         }
         /// <summary>

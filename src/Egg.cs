@@ -270,7 +270,7 @@ public class Egg : EggEpidem {
 		ClassLevelController.LevelController.resetTimeWaitLose();
 		playAnim(ClassEggAnimation.EggAnimBol);
 		tSkelet.SetActive(true);
-		tSkelet.GetComponent<SpriteRenderer>().material.color = new Color(0f, 0f, 0f, 1f);
+		tSkelet.GetComponent<SpriteRenderer>().material.color = Color.black;
 		
 		StartCoroutine("dieInWater");
 	}
