@@ -1,4 +1,4 @@
-// The start: does the engine's part for the first scenes (build list, each scene's objects), then runs frames.
+// Console host: does the engine's part for the first scenes (build list, each scene's objects), then runs frames.
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -132,7 +132,6 @@ public class ClassBaseButton : ClassMyObject, ISelectHandler, IPointerClickHandl
     private void OnMouseDown() {
         print("ClassBaseButton OnMouseDown!!!!!!");
         bImage.color = new Color(0.8f, 0.8f, 0.8f);
-        bImage.color = new Color(0.8f, 0.8f, 0.8f);
     }
 
     public virtual void endActionAlpha1() {

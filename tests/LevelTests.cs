@@ -36,7 +36,7 @@ public class LevelTests : IDisposable {
 		NotificationCenter.getI.removeCallback("TEST_NOTE", second);
 	}
 
-	// ---- Playing a level: each job driven from its start in a level scene built as the editor would. ----
+	// ---- Playing a level: each disaster and control driven from its start in a level scene built as the editor would. ----
 
 	static bool timedIcon;
 	readonly List<string> notes = new List<string>();
